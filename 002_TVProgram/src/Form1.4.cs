@@ -43,8 +43,8 @@ namespace TV_Program
                     st1 = myItem.Remove(6, myItem.Length - 6);
                     st2 = myItem.Remove(0, 6);
 
-                    Options op;
-                    FEServerConfig.LoadSettings(out op);
+                    Options op = new Options();
+                    FEServerConfig.LoadSettings(ref op);
                     bool last = false;
                     // Each day button's text is read as one leading character followed by "DD.MM".
                     // Remove(0,1).Remove(2) gives the day and Remove(0,1).Remove(0,3) gives the
@@ -612,8 +612,8 @@ namespace TV_Program
                 {
                     SkinLibrary.Form_Image Lars = new SkinLibrary.Form_Image();
                     Newspaper form_Newspaper = new Newspaper(this, false, false);
-                    Options op;
-                    FEServerConfig.LoadSettings(out op);
+                    Options op = new Options();
+                    FEServerConfig.LoadSettings(ref op);
                     // A saved background number beyond the available covers falls back to the last
                     // cover, so the image name always refers to an existing one.
                     if (op.Задний_фон_газеты > Lars.Кол_обложек_для_Газеты)
@@ -654,8 +654,8 @@ namespace TV_Program
                         button1_Click(null, null);
                         SkinLibrary.Form_Image Lars = new SkinLibrary.Form_Image();
                         Newspaper form_Newspaper = new Newspaper(this, true, true);
-                        Options op;
-                        FEServerConfig.LoadSettings(out op);
+                        Options op = new Options();
+                        FEServerConfig.LoadSettings(ref op);
                         if (op.Задний_фон_газеты > Lars.Кол_обложек_для_Газеты)
                         {
                             form_Newspaper.BackgroundImage = Lars.Image("Newspaper." + Lars.Кол_обложек_для_Газеты + ".gif");
@@ -701,8 +701,8 @@ namespace TV_Program
                     button1_Click(null, null);
                     SkinLibrary.Form_Image Lars = new SkinLibrary.Form_Image();
                     Newspaper form_Newspaper = new Newspaper(this, true, false);
-                    Options op;
-                    FEServerConfig.LoadSettings(out op);
+                    Options op = new Options();
+                    FEServerConfig.LoadSettings(ref op);
                     if (op.Задний_фон_газеты > Lars.Кол_обложек_для_Газеты)
                     {
                         form_Newspaper.BackgroundImage = Lars.Image("Newspaper." + Lars.Кол_обложек_для_Газеты + ".gif");
