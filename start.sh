@@ -5,5 +5,6 @@ set -e
 root=$(cd "$(dirname "$0")" && pwd)
 [ -f "$root/bin/$1.exe" ] || dotnet build -v q "$root/Short-TV.sln"
 "$root/stubs/registry.sh"
+[ "$1" != Short-TV ] || "$root/stubs/site.sh" >/dev/null 2>&1 &
 cd "$root/bin"
 MONO_IOMAP=all exec mono "$1.exe"

@@ -42,13 +42,18 @@ namespace TV_Program
             //закрытие запущенной программы напоминаний
             Process[] processes = Process.GetProcesses();
             // Any process named "reminders" in any letter case is killed so the helper can be
-            // restarted later; ProcessName has no ".exe".
+            // restarted later; ProcessName has no ".exe". A process that ends while the list is
+            // read has no name any more and is passed over.
             foreach (Process p in processes)
             {
+                try
+                {
                 if (p.ProcessName.ToLower() == "reminders")
                 {
                     p.Kill();
                 }
+                }
+                catch (InvalidOperationException) { }
             }
 
 
