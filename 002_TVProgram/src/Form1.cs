@@ -48,10 +48,10 @@ namespace TV_Program
             {
                 try
                 {
-                if (p.ProcessName.ToLower() == "reminders")
-                {
-                    p.Kill();
-                }
+                    if (p.ProcessName.ToLower() == "reminders")
+                    {
+                        p.Kill();
+                    }
                 }
                 catch (InvalidOperationException) { }
             }
