@@ -43,6 +43,8 @@ namespace TV_Program
 													Color.GhostWhite, Color.Linen, Color.MintCream, Color.Snow, Color.Ivory};		
 		private bool Print;
 		private bool Только_канал;		
+		// Read when the form is made: while it is shown modally Mono reports Form1's controls disabled.
+		private bool Сейчас_по_каналам;
 		private int Print_Count = 0;
 		private int Mas_Print_Count = 0;		
 		private int[] Mas_Print;
@@ -56,6 +58,7 @@ namespace TV_Program
 			f1 = form1;
 			Print = print;
 			Только_канал = только_канал;					
+			Сейчас_по_каналам = form1.button1.Enabled;
 		}
 
 		/// <summary>
@@ -244,7 +247,7 @@ namespace TV_Program
 			// The Газета instance fills Каналы-related arrays on this form: Количество_событий[l]
 			// holds the event count of channel l, and События holds all events back to back in
 			// channel order, so channel l's events start at the sum of the counts before it.
-			Газета r = new Газета(this, f1, f1.button1.Enabled);			
+			Газета r = new Газета(this, f1, Сейчас_по_каналам);			
 
 			if (Только_канал)
 			{
@@ -453,15 +456,17 @@ namespace TV_Program
 				// kept open.
 				f1.Picture_Print = new Bitmap(pictureBox1.Image);
 				pictureBox1.Image.Dispose();			
+				pictureBox1.Image = null;
 				Close();				
 			}			
 		}
 
 		private void НарисоватьГазету_По_умолчанию()
 		{			
-			// The drawing goes to a bitmap 32767 pixels wide, so all columns fit in one image;
-			// only the used width is copied into pictureBox1 at the end.
-			Bitmap bitmap1 = new Bitmap(32767, pictureBox1.Height);
+			// The drawing goes to a bitmap 32766 pixels wide (libgdiplus copies nothing out of a
+			// 32767-wide one), so all columns fit in one image; only the used width is copied into
+			// pictureBox1 at the end.
+			Bitmap bitmap1 = new Bitmap(32766, pictureBox1.Height);
 			Graphics gr1 = Graphics.FromImage(bitmap1);
 			gr1.SmoothingMode = SmoothingMode.AntiAlias;
 
@@ -594,7 +599,7 @@ namespace TV_Program
 	
 		private void НарисоватьГазету_Стиль_Газета_НашКрай()
 		{
-			Bitmap bitmap1 = new Bitmap(32767, pictureBox1.Height);
+			Bitmap bitmap1 = new Bitmap(32766, pictureBox1.Height);
 			Graphics gr1 = Graphics.FromImage(bitmap1);
 			gr1.SmoothingMode = SmoothingMode.AntiAlias;
 
@@ -720,7 +725,7 @@ namespace TV_Program
 
 		private void НарисоватьГазету_Стиль_Газета_Час_пик()
 		{			
-			Bitmap bitmap1 = new Bitmap(32767, pictureBox1.Height);
+			Bitmap bitmap1 = new Bitmap(32766, pictureBox1.Height);
 			Graphics gr1 = Graphics.FromImage(bitmap1);
 			gr1.SmoothingMode = SmoothingMode.AntiAlias;
 
@@ -834,7 +839,7 @@ namespace TV_Program
 
 		private void НарисоватьГазету_Стиль_Газета_Антенна()
 		{
-			Bitmap bitmap1 = new Bitmap(32767, pictureBox1.Height);
+			Bitmap bitmap1 = new Bitmap(32766, pictureBox1.Height);
 			Graphics gr1 = Graphics.FromImage(bitmap1);
 			gr1.SmoothingMode = SmoothingMode.AntiAlias;
 
@@ -962,7 +967,7 @@ namespace TV_Program
 
 		private void НарисоватьГазету_Стиль_Журнал_Медведь()
 		{			
-			Bitmap bitmap1 = new Bitmap(32767, pictureBox1.Height);
+			Bitmap bitmap1 = new Bitmap(32766, pictureBox1.Height);
 			Graphics gr1 = Graphics.FromImage(bitmap1);
 			gr1.SmoothingMode = SmoothingMode.AntiAlias;
 
