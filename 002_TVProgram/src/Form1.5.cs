@@ -111,7 +111,6 @@ namespace TV_Program
 				printDocument1.DefaultPageSettings.Margins.Right = 0;
 				printDocument1.DefaultPageSettings.Margins.Top = 0;
 			}
-			e.Graphics.Dispose();
 		}
 
 		private void печатьСейчасПоКаналамToolStripMenuItem_Click(object sender, EventArgs e)

@@ -117,6 +117,17 @@ namespace TV_Program
             base.Dispose(disposing);
         }
 
+        // The Print button of Mono's preview (the first of its ToolBar) only writes "do print here",
+        // and the preview leaves its own controller on the document: this prints it to the printer
+        // as the button of Windows' preview does.
+        private void printPreviewDialog1_ButtonClick(object sender, ToolBarButtonClickEventArgs e)
+        {
+            if (((ToolBar)sender).Buttons.IndexOf(e.Button) != 0)
+                return;
+            printDocument1.PrintController = new StandardPrintController();
+            printDocument1.Print();
+        }
+
         #region Код, автоматически созданный конструктором форм Windows
 
         private void InitializeComponent()
@@ -775,6 +786,9 @@ namespace TV_Program
             // 
             this.printPreviewDialog1.Document = this.printDocument1;
             this.printPreviewDialog1.Name = "printPreviewDialog1";
+            foreach (Control c in this.printPreviewDialog1.Controls)
+                if (c is ToolBar)
+                    ((ToolBar)c).ButtonClick += new ToolBarButtonClickEventHandler(this.printPreviewDialog1_ButtonClick);
             // 
             // printDialog1
             // 

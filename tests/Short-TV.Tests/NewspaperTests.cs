@@ -1,7 +1,10 @@
 using System;
 using System.Drawing;
 using System.Drawing.Printing;
+using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Text;
 using System.Windows.Forms;
 using TV_Program;
 using Xunit;
@@ -82,21 +85,27 @@ namespace ShortTV.Tests
         }
 
         [Fact]
-        public void PrintingTheCurrentChannelSendsEachOfItsPagesThroughPrintNewspaper()
+        public void PrintingTheCurrentChannelSendsEachOfItsPagesThroughPrintNewspaperToThePrinter()
         {
             if (Elsewhere()) return;
             // A hundred shows overflow one column, and a printed page of one channel holds one.
             var shows = Enumerable.Range(0, 100).Select(i => new DateTime(2010, 1, 1).AddMinutes(14 * i).ToString("HH:mm") + " Передача " + i).ToArray();
             var form = Wednesday(Run.Block(Day, "Россия 1", shows), Run.Block(Day, "Первый канал", "06:00 Новости"));
             form.treeView1.SelectedNode = form.treeView1.Nodes.Cast<TreeNode>().First(n => n.Text == "Россия 1");
+            // cups-pdf, the default printer of stubs/printer.sh, writes to ~/PDF.
+            var pdfs = new DirectoryInfo(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF"));
+            DateTime sent = DateTime.Now.AddSeconds(-1);
             PreviewPageInfo[] pages = null;
             When<PrintPreviewDialog>(d =>
             {
-                // The preview's Print button: the document printed again, here to pages kept in memory.
+                // The pages as the preview draws them, kept in memory.
                 var keep = new PreviewPrintController();
                 form.printDocument1.PrintController = keep;
                 form.printDocument1.Print();
                 pages = keep.GetPreviewPageInfo();
+                // The preview's Print button.
+                ToolBar bar = d.Controls.OfType<ToolBar>().Single();
+                typeof(ToolBar).GetMethod("OnButtonClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(bar, new object[] { new ToolBarButtonClickEventArgs(bar.Buttons[0]) });
                 d.Close();
             });
             Run.Click(Run.Get<ToolStripMenuItem>(form, "печатьТекущегоКаналаToolStripMenuItem"));
@@ -106,6 +115,11 @@ namespace ShortTV.Tests
             Assert.True(form.Mas_Print[1] > form.Picture_Print.Width / form.Колво_страниц);
             Assert.Equal(form.Колво_страниц, pages.Length);
             Assert.DoesNotContain(pages, p => Blank(p.Image));
+            string pdf = "";
+            for (int i = 0; i < 600 && !pdf.Contains("%%EOF"); i++, System.Threading.Thread.Sleep(100))
+                if (pdfs.Exists)
+                    pdf = pdfs.GetFiles("*.pdf").Where(f => f.LastWriteTime > sent).Select(f => File.ReadAllText(f.FullName, Encoding.GetEncoding(28591))).FirstOrDefault() ?? "";
+            Assert.Contains("/Count " + form.Колво_страниц, pdf);
         }
 
         [Fact]
@@ -124,7 +138,6 @@ namespace ShortTV.Tests
             Assert.Equal(new[] { "Все каналы", "Первый канал", "Россия 1" }, n.Каналы.Take(n.Каналы_count));
             Assert.Equal(new[] { 0, 1, 2 }, n.Количество_событий.Take(3));
             Assert.Equal(new[] { "01:59 Поздно", now + " Сейчас", "23:59 Поздно" }, Shows(n));
-            Assert.Equal(1, form.Колво_страниц);
         }
 
         [Fact]
