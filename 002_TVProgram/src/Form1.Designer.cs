@@ -128,6 +128,13 @@ namespace TV_Program
             printDocument1.Print();
         }
 
+        // Mono's preview draws its pages again while it closes, from the job it showed, and shows
+        // them for the next job: they are dropped when it opens.
+        private void printPreviewDialog1_Shown(object sender, EventArgs e)
+        {
+            printPreviewDialog1.PrintPreviewControl.InvalidatePreview();
+        }
+
         #region Код, автоматически созданный конструктором форм Windows
 
         private void InitializeComponent()
@@ -789,6 +796,7 @@ namespace TV_Program
             foreach (Control c in this.printPreviewDialog1.Controls)
                 if (c is ToolBar)
                     ((ToolBar)c).ButtonClick += new ToolBarButtonClickEventHandler(this.printPreviewDialog1_ButtonClick);
+            this.printPreviewDialog1.Shown += new EventHandler(this.printPreviewDialog1_Shown);
             // 
             // printDialog1
             // 
