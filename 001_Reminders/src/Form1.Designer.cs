@@ -341,7 +341,7 @@ namespace Reminders
 
         private void timer1_Tick(object sender, EventArgs e)
         {
-            if (Pos_animation == false)
+            if (Pos_animation == true)
             {
                 if (Opacity == 0)
                 {
@@ -958,7 +958,6 @@ namespace Reminders
             if (komanda_n == 2)
             {
                 Включить.Enabled = false;
-                s1 = false;
             }
 
             if (s1 == true && komanda_n == 1)
