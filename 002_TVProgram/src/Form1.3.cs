@@ -259,8 +259,9 @@ namespace TV_Program
 
             FEServerConfig.CreateSettings(NewConfig); // сохраняем конфигурацию
 
-            // Starts the separate reminders program every time the main window closes.
-            System.Diagnostics.Process.Start(Application.StartupPath + "\\Reminders.exe");
+            // Starts the separate reminders program every time the main window closes. Under Mono
+            // a '\' in this path would leave Reminders' StartupPath one folder up, without its files.
+            System.Diagnostics.Process.Start(Path.Combine(Application.StartupPath, "Reminders.exe"));
         }
 
         /// <summary>
