@@ -545,7 +545,7 @@ namespace TV_Program
                 var hour = new DateTime(2010, 1, 1,
                   Convert.ToInt16(currentTime.Remove(2, currentTime.Length - 2)),
                   Convert.ToInt16(currentTime.Remove(0, 3)), 0);
-                hour = hour.AddHours(options.Часовой_пояс - 13 + ЧасовойПояс_Канал(nowChannel));
+                hour = hour.AddHours(options.Часовой_пояс - 13 + ЧасовойПояс_Канал(mapping.Найти_соответствие(nowChannel, false)));
                 if (hour.Hour < 10)
                   currentTime = "0" + hour.Hour + ":";
                 else

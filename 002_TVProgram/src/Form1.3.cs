@@ -514,7 +514,7 @@ namespace TV_Program
 
                 while ((item = poisk.ReadLine()) != null)
                 {
-                    if (item != "" && item.Length > 10)
+                    if (item != "" && item.Length > 5)
                     {
                         if (item[2] == '.' && item[5] == '.') // то есть, если строка содержит название телеканала
                         {
@@ -560,7 +560,7 @@ namespace TV_Program
                             // shift of 0 move 22:30 by +3 hours to 01:30. The date is fixed, so
                             // only the hour and minute are kept, and a roll past midnight does not
                             // move the item to another day.
-                            time = time.AddHours(NewConfig.Часовой_пояс - 13 + ЧасовойПояс_Канал(channeltextBackup));
+                            time = time.AddHours(NewConfig.Часовой_пояс - 13 + ЧасовойПояс_Канал(Replacement.Найти_соответствие(channeltextBackup, false)));
 
                             if (time.Hour < 10) masss = "0" + time.Hour + ":";
                             else masss = time.Hour + ":";

@@ -371,7 +371,7 @@ namespace TV_Program
             this.toolStrip1.ItemClicked += new ToolStripItemClickedEventHandler(this.toolStrip1_ItemClicked);
             this.toolStripComboBox1.DropDownStyle = ComboBoxStyle.DropDownList;
             this.toolStripComboBox1.Name = "toolStripComboBox1";
-            this.toolStripComboBox1.Size = new Size(190, 25);
+            this.toolStripComboBox1.Size = new Size(200, 25);
             this.toolStripComboBox1.SelectedIndexChanged += new EventHandler(this.toolStripComboBox1_SelectedIndexChanged);
             this.toolStripButton1.CheckOnClick = true;
             this.toolStripButton1.Name = "toolStripButton1";
@@ -415,6 +415,8 @@ namespace TV_Program
             this.toolStrip2.Visible = false;
             this.toolStripTextBox1.Name = "toolStripTextBox1";
             this.toolStripTextBox1.Size = new Size(300, 25);
+            // Mono sizes a hosted text box by its text, so an empty query box would get no width.
+            this.toolStripTextBox1.Control.MinimumSize = new Size(300, 0);
             this.toolStripTextBox1.KeyDown += new KeyEventHandler(this.toolStripTextBox1_KeyDown);
             this.toolStripButton18.DisplayStyle = ToolStripItemDisplayStyle.Image;
             this.toolStripButton18.Name = "toolStripButton18";
@@ -617,7 +619,7 @@ namespace TV_Program
             this.panel1.Controls.Add(this.checkBox1);
             this.panel1.Location = new Point(153, 80);
             this.panel1.Name = "panel1";
-            this.panel1.Size = new Size(440, 150);
+            this.panel1.Size = new Size(500, 150);
             this.panel1.TabIndex = 11;
             this.panel1.Visible = false;
             this.label4.AutoSize = true;
@@ -818,10 +820,10 @@ namespace TV_Program
             this.Controls.Add(this.pictureBox1);
             this.Controls.Add(this.label3);
             this.Controls.Add(this.label2);
-            this.Controls.Add(this.splitContainer1);
             this.Controls.Add(this.toolStrip2);
             this.Controls.Add(this.toolStrip1);
             this.Controls.Add(this.menuStrip1);
+            this.Controls.Add(this.splitContainer1);
             this.Icon = ((Icon)(resources.GetObject("$this.Icon")));
             this.MainMenuStrip = this.menuStrip1;
             this.MinimumSize = new Size(640, 480);

@@ -24,6 +24,29 @@ namespace TV_Program
 			get { return true; }
 		}
 
+		// Mono focuses every form it shows, whatever ShowWithoutActivation says, so the control
+		// that had the focus gets it back.
+		protected override void SetVisibleCore(bool value)
+		{
+			Control had = null;
+			foreach (Form f in Application.OpenForms)
+				if (value && f != this && f.ContainsFocus)
+					had = FocusedIn(f);
+			base.SetVisibleCore(value);
+			if (had != null)
+				had.Focus();
+		}
+
+		static Control FocusedIn(Control c)
+		{
+			if (c.Focused)
+				return c;
+			foreach (Control k in c.Controls)
+				if (k.ContainsFocus)
+					return FocusedIn(k);
+			return null;
+		}
+
 		#region Windows Form Designer generated code
 		private void InitializeComponent()
 		{

@@ -38,7 +38,7 @@ namespace TV_Program
                 FEServerConfig.LoadSettings(ref o);
             }
 //-----------------------------------------------------------------------------------
-            if (Все_каналы == false) form1.listBox1.Items.Clear();
+            if (Все_каналы == false) { form1.listBox1.Items.Clear(); form1.Num_Kom = 0; }
             // Cleared first so a channel with no shows leaves no stale current or next entry.
             form1.Текущее_событие[0, 0] = "";
             form1.Текущее_событие[1, 0] = "";
@@ -136,9 +136,9 @@ namespace TV_Program
                                 form1.TVComment[form1.Num_Kom, 0] = Канал;
 
                                 DateTime dt = new DateTime(2010, 1, 1, Convert.ToInt16(Время_программы.Remove(5, Время_программы.Length - 5).Remove(2)), Convert.ToInt16(Время_программы.Remove(5, Время_программы.Length - 5).Remove(0, 3)), 0);
-                                // The detail entry's time uses only the channel offset, not the
-                                // viewer's zone, unlike the listed times.
-                                dt = dt.AddHours(Канбрдкаст);
+                                // The detail entry's time is shifted as the listed times are, so
+                                // the list row's "HH:mm" finds it.
+                                dt = dt.AddHours(o.Часовой_пояс - 13 + Канбрдкаст);
                                 string s;
                                 if (dt.Hour < 10) s = "0" + dt.Hour.ToString() + ":"; else s = dt.Hour.ToString() + ":";
                                 if (dt.Minute < 10) s += "0" + dt.Minute.ToString(); else s += dt.Minute.ToString();
