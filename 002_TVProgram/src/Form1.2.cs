@@ -333,13 +333,13 @@ namespace TV_Program
       {
         FEServerConfig.LoadSettings(ref options);
       }
+      HINT.label1.Text = "";
       if (listBox1.Text != "" && treeView1.SelectedNode != null && poisk_control)
       {
         // Only items that start with a time, "HH:" followed by the minutes, can carry a film note.
         // The first 5 characters, "HH:mm", are the key looked up in TVComment.
         if ((listBox1.Text.Length > 2) && (listBox1.Text[2] == ':'))
         {
-          HINT.label1.Text = "";
           string text = listBox1.Text; text = text.Remove(5, text.Length - 5);
           if (treeView1.SelectedNode.Text != "Все каналы")
           {// вывод и поиск комментариев(видимо)

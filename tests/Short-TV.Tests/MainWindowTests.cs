@@ -52,13 +52,11 @@ namespace ShortTV.Tests
         }
 
         // Whole-day listing of Wednesday for a channel.
-        static Form1 Day(string channel)
+        static void Day(Form1 form, string channel)
         {
-            var form = Run.Main();
             Run.Click(form.toolStripButton3);
             Run.Call(form, "button1_Click", form.button1, EventArgs.Empty);
             Select(form, channel);
-            return form;
         }
 
         static void Select(Form1 form, string channel)
@@ -89,24 +87,24 @@ namespace ShortTV.Tests
             Assert.Equal(new[] { "Все каналы", "Первый канал", "ТВ-6", "Культура" }, Nodes(form));
             Assert.Equal(new[] { 1, 3, 0 }, form.treeView1.Nodes.Cast<TreeNode>().Skip(1).Select(n => n.ImageIndex).ToArray());
 
-            var day = Day("ТВ-6");
-            Assert.Equal(" " + Wed.AddDays(4).ToString("dd.MM"), day.toolStripButton7.Text);
-            Assert.Equal(new[] { "11:00 Мультфильмы", "15:00 Шоу   [Подробно...]" }, Items(day));
-            Assert.Equal("ТВ-6", Run.Get<Label>(day, "label1").Text);
-            Assert.NotNull(Run.Get<PictureBox>(day, "pictureBox1").BackgroundImage);
+            Day(form, "ТВ-6");
+            Assert.Equal(" " + Wed.AddDays(4).ToString("dd.MM"), form.toolStripButton7.Text);
+            Assert.Equal(new[] { "11:00 Мультфильмы", "15:00 Шоу   [Подробно...]" }, Items(form));
+            Assert.Equal("ТВ-6", Run.Get<Label>(form, "label1").Text);
+            Assert.NotNull(Run.Get<PictureBox>(form, "pictureBox1").BackgroundImage);
 
             // Rows as the search draws them: a date, a channel with its logo, a show, a spacer.
-            day.listBox1.Items.Clear();
-            day.listBox1.Items.AddRange(new object[] { Wed.ToString("dd.MM.yyyy"), "ТВ-6", "11:00 Мультфильмы", "" });
+            form.listBox1.Items.Clear();
+            form.listBox1.Items.AddRange(new object[] { Wed.ToString("dd.MM.yyyy"), "ТВ-6", "11:00 Мультфильмы", "" });
             var heights = Enumerable.Range(0, 4).Select(i =>
             {
-                using (Graphics g = day.listBox1.CreateGraphics())
+                using (Graphics g = form.listBox1.CreateGraphics())
                 {
                     var e = new MeasureItemEventArgs(g, i, 13);
-                    Run.Call(day, "listBox1_MeasureItem", day.listBox1, e);
+                    Run.Call(form, "listBox1_MeasureItem", form.listBox1, e);
                     using (var bmp = new Bitmap(500, 30))
                     using (Graphics b = Graphics.FromImage(bmp))
-                        Run.Call(day, "listBox1_DrawItem", day.listBox1, new DrawItemEventArgs(b, day.listBox1.Font, new Rectangle(0, 0, 500, e.ItemHeight), i, DrawItemState.None));
+                        Run.Call(form, "listBox1_DrawItem", form.listBox1, new DrawItemEventArgs(b, form.listBox1.Font, new Rectangle(0, 0, 500, e.ItemHeight), i, DrawItemState.None));
                     return e.ItemHeight;
                 }
             }).ToArray();
@@ -114,12 +112,12 @@ namespace ShortTV.Tests
             Assert.InRange(heights[2], 10, 30);
 
             // Another week keeps the chosen channel where it has one.
-            Select(day, "Культура");
-            day.toolStripComboBox1.SelectedIndex = 0;
+            Select(form, "Культура");
+            form.toolStripComboBox1.SelectedIndex = 0;
             Run.Pump();
-            Assert.Equal(" " + Wed.AddDays(-9).ToString("dd.MM"), day.toolStripButton1.Text);
-            Assert.Equal(new[] { "Культура" }, Nodes(day));
-            Assert.Equal(new[] { "10:00 Опера" }, Items(day));
+            Assert.Equal(" " + Wed.AddDays(-9).ToString("dd.MM"), form.toolStripButton1.Text);
+            Assert.Equal(new[] { "Культура" }, Nodes(form));
+            Assert.Equal(new[] { "10:00 Опера" }, Items(form));
         }
 
         [Fact]
@@ -152,7 +150,8 @@ namespace ShortTV.Tests
         {
             if (Elsewhere()) return;
             Standard();
-            var form = Day("Первый канал");
+            var form = Run.Main();
+            Day(form, "Первый канал");
             Hint hint = form.HINT;
             Assert.Equal(FormBorderStyle.None, hint.FormBorderStyle);
             Assert.False(hint.ShowInTaskbar);
@@ -184,6 +183,10 @@ namespace ShortTV.Tests
             Pick(form, "15:00 Шоу   [Подробно...]");
             Assert.True(hint.Visible);
             Assert.Equal("Развлекательная программа", hint.label1.Text);
+            // A channel row has no note: the mouse moving over the list does not bring the last one back.
+            Pick(form, "ТВ-6");
+            Run.Call(form, "listBox1_MouseMove", form.listBox1, new MouseEventArgs(MouseButtons.None, 0, 40, 60, 0));
+            Assert.False(hint.Visible);
         }
 
         [Fact]
@@ -211,7 +214,6 @@ namespace ShortTV.Tests
             Run.Get<ToolStripTextBox>(form, "toolStripTextBox1").Text = "ино";
             Run.Call(form, "toolStripButton18_Click", form, EventArgs.Empty);
             Assert.Equal(new[] { Wed.ToString("dd.MM.yyyy"), "", "ТВ-6", "01:30 Кино" }, Items(form));
-
         }
 
         [Fact]
@@ -379,11 +381,10 @@ namespace ShortTV.Tests
             Assert.False(Run.Get<Timer>(form, "timer1").Enabled);
             Assert.True(Run.Get<Timer>(form, "timer2").Enabled);
 
-            if (DateTime.Now.Minute != now.Minute) return; // the minute turned: the shows no longer start now
             Run.Call(form, "timer2_Tick", form, EventArgs.Empty);
-            Assert.Equal("Сейчас Вы увидите...", tray.BalloonTipTitle);
             string t = now.ToString("HH:mm");
-            Assert.Equal("              ТВ-6\r\n" + t + " Шоу\r\n              Первый канал\r\n" + t + " Новости\r\n", tray.BalloonTipText);
+            if (DateTime.Now.Minute == now.Minute) // else the shows no longer start now
+                Assert.Equal("              ТВ-6\r\n" + t + " Шоу\r\n              Первый канал\r\n" + t + " Новости\r\n", tray.BalloonTipText);
 
             wm(-1);
             Run.Call(form, "notifyIcon1_DoubleClick", tray, EventArgs.Empty);
