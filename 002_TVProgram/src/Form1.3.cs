@@ -620,9 +620,8 @@ namespace TV_Program
         {
             string Текст = toolStripTextBox1.Text;
 
-            // When the programme text is not longer than the query, only an exact, case-sensitive
-            // match counts, whatever the state of checkBox1.
-            if (Строка.Length <= Текст.Length) // если длина строки в которой проверяем прямо или равна длине нашей строки
+            // A programme text shorter than the query cannot hold it.
+            if (Строка.Length < Текст.Length) // если длина строки в которой проверяем меньше длины нашей строки
             {
                 if (Строка.ToString() == Текст.ToString()) return true;
                 else return false; // если строки вообще не совпадают, то сразу выходим

@@ -309,11 +309,11 @@ namespace ShortTV.Tests
             Assert.Equal(new[] { "12:00 Время" }, find("рем"));
             Run.Get<ComboBox>(form, "comboBox2").SelectedIndex = 0;
             Assert.Equal(new[] { "12:00 Время прошлое", "12:00 Время" }, find("рем"));
-            // A title no longer than the query must equal it, case and all.
-            Assert.Equal(new[] { "12:00 Время прошлое" }, find("время"));
+            // Case matters only with checkBox1, for a title as long as the query too.
+            Assert.Equal(new[] { "12:00 Время прошлое", "12:00 Время" }, find("время"));
 
             Run.Get<CheckBox>(form, "checkBox1").Checked = true;
-            Assert.Empty(find("РЕМ"));
+            Assert.Empty(find("время"));
             Assert.Equal(2, find("Вре").Length);
             find("нет такого");
             Assert.Equal(new[] { "== По Вашему запросу ничего не найдено ==" }, Items(form));
