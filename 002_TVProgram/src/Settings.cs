@@ -634,9 +634,6 @@ namespace TV_Program
 			List<string> Строки = new List<string>();
 			foreach (ListViewItem item in listView1.Items)
 				Строки.Add((item.Checked ? "+" : "-") + ((string)item.Tag).Remove(0, 1));
-			// Канал__номер_изображения оставляет файл открытым до сборки мусора (в Windows он не даст переписать файл).
-			GC.Collect();
-			GC.WaitForPendingFinalizers();
 			File.WriteAllLines(Application.StartupPath + "\\DataBase\\Channel List.txt", Строки.ToArray(), Encoding.Default);
 
 			form1.Обновить_списки_недель(true);

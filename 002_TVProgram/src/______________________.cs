@@ -158,6 +158,7 @@ namespace TV_Program
                 if (Текущий != "")
                     if (Текущий.Remove(0, 9).ToLower() == Найти_соответствие(Канал,false).ToLower())
                     {
+                        sr.Close();
                         return Convert.ToInt32(Текущий.Remove(0, 1).Remove(4, Текущий.Remove(0, 1).Length - 4));
                     }
             }

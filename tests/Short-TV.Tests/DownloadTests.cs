@@ -74,6 +74,34 @@ namespace ShortTV.Tests
 		}
 
 		[Fact]
+		public void LogoUpdateFromTheMenuAfterTheListDrewItsChannelsMergesTheList()
+		{
+			if (Elsewhere()) return;
+			Run.OneWeek("-0001-025Первый канал\r\n+0002+03*Россия 1\r\n", Run.Block(Run.Monday, "Россия 1", "07:00 Утро"));
+			using (new Site("Channel List.txt", "+0008+00*Россия 1\r\n+0010+01*НТВ\r\n"))
+			{
+				var form = Run.Main();
+				string report = null;
+				Run.WhenDialog(d =>
+				{
+					try
+					{
+						// The list draws its channel rows, with their logos, just before the update.
+						form.listBox1.Refresh();
+						((DownloadLogotypeBase)d).button2.PerformClick();
+						report = ((DownloadLogotypeBase)d).label2.Text;
+					}
+					finally { d.Close(); }
+				});
+				Run.Click(Run.Get<ToolStripMenuItem>(form, "обновлениеБиблиотекиЛоготиповToolStripMenuItem"));
+
+				Assert.Equal("Изменено логотипов: 1, добавлено каналов: 1", report);
+				Assert.Equal("-0001-025Первый канал\r\n+0008+03*Россия 1\r\n+0010+01*НТВ", Run.Read("DataBase\\Channel List.txt"));
+				Assert.Equal(8, form.treeView1.Nodes.Cast<TreeNode>().Single(n => n.Text == "Россия 1").ImageIndex);
+			}
+		}
+
+		[Fact]
 		public void SiteThatIsDownChangesNothing()
 		{
 			if (Elsewhere()) return;
