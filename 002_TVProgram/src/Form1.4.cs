@@ -669,10 +669,10 @@ namespace TV_Program
                             form_Newspaper.panel1.BackgroundImage = Lars.Image("Newspaper." + op.Задний_фон_газеты + ".gif");
                         }
                         // The newspaper form runs invisibly. Its modal run is used only to lay out
-                        // pages and fill Колво_страниц, which is read straight after it closes.
+                        // pages and fill Колво_страниц, which the print job reads at its first page.
                         form_Newspaper.Opacity = 0;
                         form_Newspaper.ShowDialog();
-                        Print_Count = Колво_страниц;
+                        Print_Count = 0;
                         // Margins are zeroed after Dispose so the preview renders the page edge to
                         // edge.
                         printDocument1.Dispose();
@@ -717,7 +717,7 @@ namespace TV_Program
                     }
                     form_Newspaper.Opacity = 0;
                     form_Newspaper.ShowDialog();
-                    Print_Count = Колво_страниц;
+                    Print_Count = 0;
                     printDocument1.Dispose();
                     printDocument1.DefaultPageSettings.Margins.Bottom = 0;
                     printDocument1.DefaultPageSettings.Margins.Left = 0;

@@ -141,10 +141,10 @@ namespace TV_Program
 						newspaper.panel1.BackgroundImage = form_Image.Image("Newspaper." + options.Задний_фон_газеты + ".gif");
 					}
 					// The form is shown fully transparent and modal. It must close before
-					// Print_Count is set and the preview starts the print job.
+					// the preview starts the print job, which a Print_Count of zero starts from its first page.
 					newspaper.Opacity = 0.0;
 					newspaper.ShowDialog();
-					Print_Count = Колво_страниц;
+					Print_Count = 0;
 					printDocument1.Dispose();
 					printDocument1.DefaultPageSettings.Margins.Bottom = 0;
 					printDocument1.DefaultPageSettings.Margins.Left = 0;

@@ -119,13 +119,16 @@ namespace TV_Program
 
         // The Print button of Mono's preview (the first of its ToolBar) only writes "do print here",
         // and the preview leaves its own controller on the document: this prints it to the printer
-        // as the button of Windows' preview does.
+        // as the button of Windows' preview does, then gives the preview's controller back (Mono's
+        // PrintDialog would wrap the standard one, and the next preview would print through it).
         private void printPreviewDialog1_ButtonClick(object sender, ToolBarButtonClickEventArgs e)
         {
             if (((ToolBar)sender).Buttons.IndexOf(e.Button) != 0)
                 return;
+            PrintController preview = printDocument1.PrintController;
             printDocument1.PrintController = new StandardPrintController();
             printDocument1.Print();
+            printDocument1.PrintController = preview;
         }
 
         // Mono's preview draws its pages again while it closes, from the job it showed, and shows

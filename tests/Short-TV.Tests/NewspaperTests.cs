@@ -88,27 +88,11 @@ namespace ShortTV.Tests
         public void PrintingTheCurrentChannelSendsEachOfItsPagesThroughPrintNewspaperToThePrinter()
         {
             if (Elsewhere()) return;
-            // A hundred shows overflow one column, and a printed page of one channel holds one.
-            var shows = Enumerable.Range(0, 100).Select(i => new DateTime(2010, 1, 1).AddMinutes(14 * i).ToString("HH:mm") + " Передача " + i).ToArray();
-            var form = Wednesday(Run.Block(Day, "Россия 1", shows), Run.Block(Day, "Первый канал", "06:00 Новости"));
-            form.treeView1.SelectedNode = form.treeView1.Nodes.Cast<TreeNode>().First(n => n.Text == "Россия 1");
+            var form = ManyPages();
             // cups-pdf, the default printer of stubs/printer.sh, writes to ~/PDF.
             var pdfs = new DirectoryInfo(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF"));
             DateTime sent = DateTime.Now.AddSeconds(-1);
-            PreviewPageInfo[] pages = null;
-            When<PrintPreviewDialog>(d =>
-            {
-                // The pages as the preview draws them, kept in memory.
-                var keep = new PreviewPrintController();
-                form.printDocument1.PrintController = keep;
-                form.printDocument1.Print();
-                pages = keep.GetPreviewPageInfo();
-                // The preview's Print button.
-                ToolBar bar = d.Controls.OfType<ToolBar>().Single();
-                typeof(ToolBar).GetMethod("OnButtonClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(bar, new object[] { new ToolBarButtonClickEventArgs(bar.Buttons[0]) });
-                d.Close();
-            });
-            Run.Click(Run.Get<ToolStripMenuItem>(form, "печатьТекущегоКаналаToolStripMenuItem"));
+            PreviewPageInfo[] pages = PrintPreview(form, "печатьТекущегоКаналаToolStripMenuItem", true);
 
             Assert.InRange(form.Колво_страниц, 2, 99);
             Assert.Equal(10, form.Mas_Print[0]);
@@ -120,6 +104,76 @@ namespace ShortTV.Tests
                 if (pdfs.Exists)
                     pdf = pdfs.GetFiles("*.pdf").Where(f => f.LastWriteTime > sent).Select(f => File.ReadAllText(f.FullName, Encoding.GetEncoding(28591))).FirstOrDefault() ?? "";
             Assert.Contains("/Count " + form.Колво_страниц, pdf);
+        }
+
+        // Opens the preview by the menu item, checks that it shows the pages a new job draws, each
+        // from its own place of the newspaper, and returns them; print: its Print button is pressed.
+        static PreviewPageInfo[] PrintPreview(Form1 form, string item, bool print)
+        {
+            PreviewPageInfo[] pages = null;
+            When<PrintPreviewDialog>(d =>
+            {
+                try
+                {
+                    Run.Call(d.PrintPreviewControl, "GeneratePreview");
+                    var shown = (PreviewPageInfo[])typeof(PrintPreviewControl).GetField("page_infos", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(d.PrintPreviewControl);
+                    // The pages of a new job, kept in memory.
+                    PrintController own = form.printDocument1.PrintController;
+                    var keep = new PreviewPrintController();
+                    form.printDocument1.PrintController = keep;
+                    form.printDocument1.Print();
+                    form.printDocument1.PrintController = own;
+                    pages = keep.GetPreviewPageInfo();
+                    Assert.Equal(pages.Length, shown.Length);
+                    for (int i = 0; i < pages.Length; i++)
+                    {
+                        Bitmap a = new Bitmap(pages[i].Image), b = new Bitmap(shown[i].Image);
+                        for (int x = 0; x < a.Width; x += 3)
+                            for (int y = 0; y < a.Height; y += 3)
+                                Assert.Equal(a.GetPixel(x, y), b.GetPixel(x, y));
+                    }
+                    if (print)
+                    {
+                        ToolBar bar = d.Controls.OfType<ToolBar>().Single();
+                        typeof(ToolBar).GetMethod("OnButtonClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(bar, new object[] { new ToolBarButtonClickEventArgs(bar.Buttons[0]) });
+                        // The preview's own controller is back (its redraw while closing may not come).
+                        Assert.Same(own, form.printDocument1.PrintController);
+                    }
+                }
+                finally { d.Close(); }
+            });
+            Run.Click(Run.Get<ToolStripMenuItem>(form, item));
+            return pages;
+        }
+
+        // A hundred shows overflow one column, and a printed page of one channel holds one.
+        static Form1 ManyPages()
+        {
+            var shows = Enumerable.Range(0, 100).Select(i => new DateTime(2010, 1, 1).AddMinutes(14 * i).ToString("HH:mm") + " Передача " + i).ToArray();
+            var form = Wednesday(Run.Block(Day, "Россия 1", shows), Run.Block(Day, "Первый канал", "06:00 Новости"));
+            form.treeView1.SelectedNode = form.treeView1.Nodes.Cast<TreeNode>().First(n => n.Text == "Россия 1");
+            return form;
+        }
+
+        [Fact]
+        public void EveryPreviewInASessionStartsFromItsFirstPage()
+        {
+            if (Elsewhere()) return;
+            var form = ManyPages();
+            PrintPreview(form, "печатьТекущегоКаналаToolStripMenuItem", false);
+            PrintPreview(form, "печатьВсехКаналовToolStripMenuItem", false);
+            PrintPreview(form, "печатьТекущегоКаналаToolStripMenuItem", false);
+        }
+
+        [Fact]
+        public void PrintSetupAfterThePreviewsPrintLeavesTheNextPreviewItsOwn()
+        {
+            if (Elsewhere()) return;
+            var form = ManyPages();
+            PrintPreview(form, "печатьТекущегоКаналаToolStripMenuItem", true);
+            Run.WhenDialog(d => d.AcceptButton.PerformClick());
+            Run.Click(Run.Get<ToolStripMenuItem>(form, "настройкаПечатиToolStripMenuItem"));
+            PrintPreview(form, "печатьВсехКаналовToolStripMenuItem", false);
         }
 
         [Fact]
