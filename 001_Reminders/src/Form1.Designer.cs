@@ -452,8 +452,15 @@ namespace Reminders
         {
             Int32 a = 0;
 
+            // A process that ends while the list is read has no name any more and is passed over.
             foreach (Process p in Process.GetProcesses())
-                if (p.ProcessName == "Reminders") a++;
+            {
+                try
+                {
+                    if (p.ProcessName == "Reminders") a++;
+                }
+                catch (InvalidOperationException) { }
+            }
             if (a > 1) System.Windows.Forms.Application.Exit();
 
             pictureBox1.BackgroundImage = skinl.Image("TV.gif");

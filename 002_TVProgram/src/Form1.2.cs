@@ -615,13 +615,16 @@ namespace TV_Program
     private void contextMenuStrip1_Opening(object sender, System.ComponentModel.CancelEventArgs e)
     {
       HINT.Visible = false;
+      // Without its text the mouse moving over the list does not show the hint again, which would
+      // take the focus and close the menu.
+      HINT.label1.Text = "";
       // Adding a reminder is turned off when nothing is selected. In the all-channels view it is
-      // also off on a blank separator or on an item that starts with a space.
+      // also off on every row but a show's, whose time puts a colon third.
       if (listBox1.SelectedItem == null || treeView1.SelectedNode == null)
         добавитьВНапоминанияToolStripMenuItem.Enabled = false;
       else
         if (treeView1.SelectedNode.Text == "Все каналы" &&
-          (listBox1.SelectedItem.ToString() == "" || listBox1.SelectedItem.ToString()[0] == ' '))
+          (listBox1.SelectedItem.ToString().Length < 3 || listBox1.SelectedItem.ToString()[2] != ':'))
           добавитьВНапоминанияToolStripMenuItem.Enabled = false;
         else
           добавитьВНапоминанияToolStripMenuItem.Enabled = true;

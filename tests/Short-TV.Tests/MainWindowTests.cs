@@ -172,6 +172,11 @@ namespace ShortTV.Tests
             Run.Pump();
             Assert.False(hint.Visible);
             Assert.False(hint.IsDisposed);
+            // The row's context menu hides it, and the mouse the menu opens under does not bring it back.
+            Pick(form, "08:00 Фильм \"Зимний вечер\"   [Подробно...]");
+            Run.Call(form, "contextMenuStrip1_Opening", form, new System.ComponentModel.CancelEventArgs());
+            Run.Call(form, "listBox1_MouseMove", form.listBox1, new MouseEventArgs(MouseButtons.None, 0, 40, 30, 0));
+            Assert.False(hint.Visible);
 
             Pick(form, "12:00 Время");
             Run.Call(form, "listBox1_MouseMove", form.listBox1, new MouseEventArgs(MouseButtons.None, 0, 40, 60, 0));

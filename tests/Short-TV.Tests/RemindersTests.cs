@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -50,6 +51,27 @@ namespace ShortTV.Tests
             // The date and channel line ends in the advance code; the title has no "[Подробно...]";
             // the show's detail is the comment.
             Assert.Equal(new[] { sunday.ToString("dd.MM.yyyy") + " Первый канал 1", "23:59 Кино", "[Про кино]" }, Lines());
+        }
+
+        [Fact]
+        public void InTheAllChannelsViewOnlyAShowRowCanBeAdded()
+        {
+            if (Elsewhere()) return;
+            Run.OneWeek("+0001+00*Первый канал\r\n", Run.Block(DateTime.Today, "Первый канал", "00:00 Ночь", "23:59 Поздно"));
+            var form = Run.Main();
+            Run.Call(form, "button2_Click", form, EventArgs.Empty);
+            form.treeView1.SelectedNode = form.treeView1.Nodes[0];
+            Run.Pump();
+            var add = Run.Get<ToolStripMenuItem>(form, "добавитьВНапоминанияToolStripMenuItem");
+
+            form.listBox1.SelectedItem = "Первый канал";
+            Run.Call(form, "contextMenuStrip1_Opening", form, new CancelEventArgs());
+            Assert.False(add.Enabled);
+            form.listBox1.SelectedItem = "23:59 Поздно";
+            Run.Call(form, "contextMenuStrip1_Opening", form, new CancelEventArgs());
+            Assert.True(add.Enabled);
+            Run.Call(form, "oKToolStripMenuItem_Click", form, EventArgs.Empty);
+            Assert.Equal(new[] { DateTime.Today.ToString("dd.MM.yyyy") + " Первый канал 0", "23:59 Поздно", "[]" }, Lines());
         }
 
         [Fact]
@@ -115,6 +137,26 @@ namespace ShortTV.Tests
             Assert.True(rangWhileFading);
             Assert.Equal(7, Run.Get<int>(popup, "rskomanda_n"));
             Assert.True(Run.Get<int>(popup, "y_tel") > 20 && Run.Get<int>(popup, "x_sob") > 0);
+        }
+
+        [Fact]
+        public void StartPassesOverProcessesThatEndWhileTheListIsRead()
+        {
+            if (Elsewhere()) return;
+            var popup = new Reminders.Form1();
+            bool stop = false;
+            var spawner = new Thread(() => { while (!stop) using (var p = Process.Start(new ProcessStartInfo("true") { UseShellExecute = false })) p.WaitForExit(); });
+            spawner.Start();
+            try
+            {
+                for (int i = 0; i < 30; i++)
+                    Run.Call(popup, "Form1_Load", popup, EventArgs.Empty);
+            }
+            finally
+            {
+                stop = true;
+                spawner.Join();
+            }
         }
     }
 }
