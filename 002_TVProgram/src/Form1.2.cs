@@ -436,8 +436,9 @@ namespace TV_Program
       if (options.Сворачивать_в_трей)
       {
         // timer1 is stopped while the form sits in the tray. When per-event notices are turned on,
-        // timer2 takes over.
-        if (FormWindowState.Minimized == WindowState)
+        // timer2 takes over. Show() from the tray raises Resize while the form is still minimised:
+        // the icon, visible until then, keeps that from hiding the form again.
+        if (FormWindowState.Minimized == WindowState && !notifyIcon1.Visible)
         {
           notifyIcon1.Visible = true;
           timer1.Enabled = false;

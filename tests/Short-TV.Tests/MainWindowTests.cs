@@ -391,13 +391,18 @@ namespace ShortTV.Tests
             if (DateTime.Now.Minute == now.Minute) // else the shows no longer start now
                 Assert.Equal("              ТВ-6\r\n" + t + " Шоу\r\n              Первый канал\r\n" + t + " Новости\r\n", tray.BalloonTipText);
 
-            wm(-1);
+            // Still minimised as the form shows again: the window manager raises it after that.
             Run.Call(form, "notifyIcon1_DoubleClick", tray, EventArgs.Empty);
+            wm(-1);
             Assert.True(form.Visible);
             Assert.Equal(FormWindowState.Normal, form.WindowState);
             Assert.False(tray.Visible);
             Assert.True(Run.Get<Timer>(form, "timer1").Enabled);
             Assert.False(Run.Get<Timer>(form, "timer2").Enabled);
+            // The menu and the day buttons are there again and switch the day.
+            Assert.True(Run.Get<ToolStripMenuItem>(form, "печатьToolStripMenuItem").Visible && form.toolStripButton1.Visible);
+            Run.Click(form.toolStripButton1);
+            Assert.True(form.toolStripButton1.Checked);
         }
 
         [Fact]
