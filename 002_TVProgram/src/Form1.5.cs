@@ -140,8 +140,8 @@ namespace TV_Program
 						newspaper.pictureBox1.BackgroundImage = form_Image.Image("Newspaper." + options.Задний_фон_газеты + ".gif");
 						newspaper.panel1.BackgroundImage = form_Image.Image("Newspaper." + options.Задний_фон_газеты + ".gif");
 					}
-					// The form is shown fully transparent and modal. It must close before
-					// the preview starts the print job, which a Print_Count of zero starts from its first page.
+					// The form is shown fully transparent and modal. It must close before the preview
+					// starts the print job, which a Print_Count of zero starts from its first page.
 					newspaper.Opacity = 0.0;
 					newspaper.ShowDialog();
 					Print_Count = 0;
