@@ -167,9 +167,13 @@ namespace TV_Program
 		{
 		}
 
+		// Mono's PrintDialog wraps the document's controller, and the next preview would print
+		// through it to the printer: the document keeps its own.
 		private void настройкаПечатиToolStripMenuItem_Click(object sender, EventArgs e)
 		{
+			PrintController own = printDocument1.PrintController;
 			printDialog1.ShowDialog();
+			printDocument1.PrintController = own;
 		}
 
 		private void printDocument1_BeginPrint(object sender, PrintEventArgs e)

@@ -119,8 +119,7 @@ namespace TV_Program
 
         // The Print button of Mono's preview (the first of its ToolBar) only writes "do print here",
         // and the preview leaves its own controller on the document: this prints it to the printer
-        // as the button of Windows' preview does, then gives the preview's controller back (Mono's
-        // PrintDialog would wrap the standard one, and the next preview would print through it).
+        // as the button of Windows' preview does, then gives the preview's controller back.
         private void printPreviewDialog1_ButtonClick(object sender, ToolBarButtonClickEventArgs e)
         {
             if (((ToolBar)sender).Buttons.IndexOf(e.Button) != 0)

@@ -166,14 +166,20 @@ namespace ShortTV.Tests
         }
 
         [Fact]
-        public void PrintSetupAfterThePreviewsPrintLeavesTheNextPreviewItsOwn()
+        public void PrintSetupBeforeAnyPreviewOrAfterThePreviewsPrintLeavesTheNextPreviewItsOwn()
         {
             if (Elsewhere()) return;
             var form = ManyPages();
+            PrintSetup(form);
             PrintPreview(form, "печатьТекущегоКаналаToolStripMenuItem", true);
+            PrintSetup(form);
+            PrintPreview(form, "печатьВсехКаналовToolStripMenuItem", false);
+        }
+
+        static void PrintSetup(Form1 form)
+        {
             Run.WhenDialog(d => d.AcceptButton.PerformClick());
             Run.Click(Run.Get<ToolStripMenuItem>(form, "настройкаПечатиToolStripMenuItem"));
-            PrintPreview(form, "печатьВсехКаналовToolStripMenuItem", false);
         }
 
         [Fact]
