@@ -24,6 +24,19 @@ namespace TV_Program
 			get { return true; }
 		}
 
+		// Mono does not tell the window manager of ShowWithoutActivation, so it activated the hint
+		// as a new window, and the list's menu closed as the main window became active again: a
+		// tool window (WS_EX_TOOLWINDOW) is not activated when it is shown.
+		protected override CreateParams CreateParams
+		{
+			get
+			{
+				CreateParams cp = base.CreateParams;
+				cp.ExStyle |= 0x80;
+				return cp;
+			}
+		}
+
 		// Mono focuses every form it shows, whatever ShowWithoutActivation says, so the control
 		// that had the focus gets it back.
 		protected override void SetVisibleCore(bool value)
