@@ -59,8 +59,9 @@ namespace Reminders
             }
             for (int h = 0; h < i; h++)
             {
-                // Case-insensitive; the first matching line wins.
-                if (Переименованные_каналы[j][h].ToLower() == Канал.ToLower())
+                // Case-insensitive; the first matching line wins. A line without "->" has no name
+                // on one side and renames nothing.
+                if (Переименованные_каналы[j][h] != null && Переименованные_каналы[k][h] != null && Переименованные_каналы[j][h].ToLower() == Канал.ToLower())
                     return Переименованные_каналы[k][h];
             }
             // With no match the name is returned unchanged.

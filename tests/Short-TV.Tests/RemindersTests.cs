@@ -121,6 +121,9 @@ namespace ShortTV.Tests
             DateTime show = DueNow();
             Run.Write("config.xml", "<Options><Звук_напоминания>" + Run.PathOf("bell.wav") + "</Звук_напоминания></Options>");
             Run.Write(List, show.ToString("dd.MM.yyyy ") + "Первый канал 2\n" + show.ToString("HH:mm ") + "Кино\n[]\n");
+            // The logo is looked up through a rename file with a line that renames nothing.
+            Run.Write("DataBase\\Channel List.txt", "+0001+00*Первый канал\r\n");
+            Run.Write("DataBase\\Channel Rename.txt", "Культура\r\n");
             var popup = new Reminders.Form1();
             popup.Show();
             Run.Pump();
