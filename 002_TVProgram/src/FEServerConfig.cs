@@ -23,10 +23,10 @@ namespace TV_Program
         {
             XmlSerializer xmlSerializer = new XmlSerializer(typeof(Options));
             // FileMode.Open throws if config.xml does not exist yet.
-            FileStream fs = new FileStream(Application.StartupPath + "\\" + "config.xml", FileMode.Open);
-            // Replaces the caller's whole value through ref.
-            o = (Options)xmlSerializer.Deserialize(fs);
-            fs.Close();
+            // Replaces the caller's whole value through ref. The file is closed also when it does
+            // not deserialize.
+            using (FileStream fs = new FileStream(Application.StartupPath + "\\" + "config.xml", FileMode.Open))
+                o = (Options)xmlSerializer.Deserialize(fs);
         }
     }
 }

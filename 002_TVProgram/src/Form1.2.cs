@@ -43,6 +43,11 @@ namespace TV_Program
       }
       var list = new Программа_передач(this);
       list.Список_каналов();
+      // "Все каналы" is a pseudo node kept at index 0 only while button1 is enabled, which is the
+      // "now on air" mode. That is why the channel loops below start at 1. It goes in before the
+      // selection is restored, so a selected "Все каналы" is found again.
+      if (button1.Enabled)
+        this.treeView1.Nodes.Insert(0, "Все каналы");
       for (var index = 0; index < treeView1.Nodes.Count; index++)
       {
         if (treeView1.Nodes[index].Text == выбранныйКанал) { treeView1.SelectedNode = treeView1.Nodes[index]; break; }
@@ -52,10 +57,6 @@ namespace TV_Program
         if (treeView1.Nodes.Count != 0)
           this.treeView1.Nodes[0].TreeView.Select();
       }
-      // "Все каналы" is a pseudo node kept at index 0 only while button1 is enabled, which is the
-      // "now on air" mode. That is why the channel loops below start at 1.
-      if (button1.Enabled)
-        this.treeView1.Nodes.Insert(0, "Все каналы");
       if (treeView1.SelectedNode != null)
       {//действие при выборе месяца, дня, недели или группы каналов
         // A disabled button1 means week mode, where one channel's schedule is shown. In the other
@@ -449,7 +450,8 @@ namespace TV_Program
             var index = 0;
             // Only lines starting with '+' are enabled channels, and their first 9 characters are
             // dropped to leave the name. The names fill Доступные_каналы from slot 0, which
-            // timer2_Tick then compares against.
+            // timer2_Tick then compares against; names from an earlier minimise are cleared first.
+            Array.Clear(Доступные_каналы, 0, Доступные_каналы.Length);
             using (var reader = new StreamReader(Path.Combine(Application.StartupPath, "DataBase", "Channel List.txt"), Encoding.Default))
             {
               while ((s = reader.ReadLine()) != null)

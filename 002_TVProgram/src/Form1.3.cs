@@ -99,14 +99,13 @@ namespace TV_Program
                 bool flag1 = false;
                 bool flag2 = false;
                 StreamReader all = new StreamReader(Application.StartupPath + "\\Reminders\\Reminders List.txt", System.Text.Encoding.Default);
-                // The two flags are set independently and never reset. A duplicate is therefore
-                // reported once the title line and the header line have each appeared somewhere in
-                // the file, not necessarily in the same entry.
+                // A duplicate is an entry whose header line is followed by the same title line:
+                // flag2 holds only for the line right after a matching header.
                 while ((item = all.ReadLine()) != null)
                 {
-                    if (item == Comment) flag1 = true; // если совпадает название передачи, то flag1 = true;
-                    if (item == Time) flag2 = true; // если совпадает дата/время передачи, то flag2 = true;
-                    if (flag1 == true && flag2 == true) { flag = true; break; } // если совпадение и в datе/времени и в названии, то flag = true;
+                    if (item == Comment && flag2 == true) flag1 = true; // если сразу после даты/времени совпадает название передачи, то flag1 = true;
+                    flag2 = item == Time; // если совпадает дата/время передачи, то flag2 = true;
+                    if (flag1 == true) { flag = true; break; } // если совпадение и в datе/времени и в названии, то flag = true;
                 }
                 all.Close();
 
@@ -247,10 +246,10 @@ namespace TV_Program
             Options NewConfig = new Options();
             FEServerConfig.LoadSettings(ref NewConfig); // читаем файл конфигурации
 
-            if (NewConfig.Сохранить_параметры_окна) // сохраняем параметры главного окна
+            if (NewConfig.Сохранить_параметры_окна && WindowState != FormWindowState.Minimized) // сохраняем параметры главного окна
             {
-                // Windows reports -32000 for the position of a minimised window, so those values
-                // are not saved and a minimised window does not reopen off-screen.
+                // A minimised window keeps the place and size saved before, so it does not reopen
+                // tiny or off-screen (Windows reports -32000 for its position).
                 if (this.Width != -32000) NewConfig.Width_главного_окна = this.Width;
                 if (this.Height != -32000) NewConfig.Height_главного_окна = this.Height;
                 if (this.Left != -32000) NewConfig.Left_главного_окна = this.Left;

@@ -629,6 +629,7 @@ namespace TV_Program
                         form_Newspaper.panel1.BackgroundImage = Lars.Image("Newspaper." + op.Задний_фон_газеты + ".gif");
                     }
                     form_Newspaper.ShowDialog();
+                    form_Newspaper.Dispose();
                 }
                 else MessageBox.Show("Выберите день недели для отображения!", "", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
@@ -672,6 +673,7 @@ namespace TV_Program
                         // pages and fill Колво_страниц, which the print job reads at its first page.
                         form_Newspaper.Opacity = 0;
                         form_Newspaper.ShowDialog();
+                        form_Newspaper.Dispose();
                         Print_Count = 0;
                         // Margins are zeroed after Dispose so the preview renders the page edge to
                         // edge.
@@ -717,6 +719,7 @@ namespace TV_Program
                     }
                     form_Newspaper.Opacity = 0;
                     form_Newspaper.ShowDialog();
+                    form_Newspaper.Dispose();
                     Print_Count = 0;
                     printDocument1.Dispose();
                     printDocument1.DefaultPageSettings.Margins.Bottom = 0;

@@ -144,6 +144,7 @@ namespace TV_Program
 					// starts the print job, which a Print_Count of zero starts from its first page.
 					newspaper.Opacity = 0.0;
 					newspaper.ShowDialog();
+					newspaper.Dispose();
 					Print_Count = 0;
 					printDocument1.Dispose();
 					printDocument1.DefaultPageSettings.Margins.Bottom = 0;
@@ -321,7 +322,8 @@ namespace TV_Program
 			stringFormat.LineAlignment = StringAlignment.Center;
 			// The text rectangle is 1024 wide so that long names are not clipped by the node
 			// bounds.
-			e.Graphics.DrawString(e.Node.Text, new Font("Microsoft Sans Serif", 8f, FontStyle.Regular), Brushes.Black, new RectangleF(e.Bounds.X, e.Bounds.Y, 1024f, e.Bounds.Height), stringFormat);
+			using (Font font = new Font("Microsoft Sans Serif", 8f, FontStyle.Regular))
+				e.Graphics.DrawString(e.Node.Text, font, Brushes.Black, new RectangleF(e.Bounds.X, e.Bounds.Y, 1024f, e.Bounds.Height), stringFormat);
 			Переименование_каналов переименование_каналов = new Переименование_каналов();
 			StreamReader streamReader = new StreamReader(Application.StartupPath + "\\DataBase\\Channel List.txt", Encoding.Default);
 			string text;

@@ -224,24 +224,22 @@ namespace TV_Program
             }
 
 
-            // Each flag overwrites the one before, so only one style survives, in the priority
-            // Bold > Italic > Underline > Strikeout. Bold plus Italic in the settings gives Bold
-            // alone.
+            // The saved style flags are combined: Bold plus Italic in the settings gives both.
             FontStyle fontStyle = FontStyle.Regular;
-            if (o.Font_Strikeout) fontStyle = FontStyle.Strikeout;
-            if (o.Font_Underline) fontStyle = FontStyle.Underline;
-            if (o.Font_Italic) fontStyle = FontStyle.Italic;
-            if (o.Font_Bold) fontStyle = FontStyle.Bold;
+            if (o.Font_Strikeout) fontStyle |= FontStyle.Strikeout;
+            if (o.Font_Underline) fontStyle |= FontStyle.Underline;
+            if (o.Font_Italic) fontStyle |= FontStyle.Italic;
+            if (o.Font_Bold) fontStyle |= FontStyle.Bold;
             fontDialog1.Font = new Font(o.Font_Name, o.Font_Size, fontStyle, GraphicsUnit.Point, o.Font_GdiCharSet, o.Font_VerticalFont);
             // Colours are saved by name, so Color.FromName restores them; an unknown name gives a
             // colour with zero ARGB.
             fontDialog1.Color = Color.FromName(o.Font_Color);
 
             fontStyle = FontStyle.Regular;
-            if (o.Font_Strikeout_Event) fontStyle = FontStyle.Strikeout;
-            if (o.Font_Underline_Event) fontStyle = FontStyle.Underline;
-            if (o.Font_Italic_Event) fontStyle = FontStyle.Italic;
-            if (o.Font_Bold_Event) fontStyle = FontStyle.Bold;
+            if (o.Font_Strikeout_Event) fontStyle |= FontStyle.Strikeout;
+            if (o.Font_Underline_Event) fontStyle |= FontStyle.Underline;
+            if (o.Font_Italic_Event) fontStyle |= FontStyle.Italic;
+            if (o.Font_Bold_Event) fontStyle |= FontStyle.Bold;
             fontDialog2.Font = new Font(o.Font_Name_Event, o.Font_Size_Event, fontStyle, GraphicsUnit.Point, o.Font_GdiCharSet_Event, o.Font_VerticalFont_Event);
             fontDialog2.Color = Color.FromName(o.Font_Color_Event);
 
@@ -619,10 +617,10 @@ namespace TV_Program
 
 
             FontStyle fontStyle = FontStyle.Regular;
-            if (o.Font_Strikeout) fontStyle = FontStyle.Strikeout;
-            if (o.Font_Underline) fontStyle = FontStyle.Underline;
-            if (o.Font_Italic) fontStyle = FontStyle.Italic;
-            if (o.Font_Bold) fontStyle = FontStyle.Bold;
+            if (o.Font_Strikeout) fontStyle |= FontStyle.Strikeout;
+            if (o.Font_Underline) fontStyle |= FontStyle.Underline;
+            if (o.Font_Italic) fontStyle |= FontStyle.Italic;
+            if (o.Font_Bold) fontStyle |= FontStyle.Bold;
             listBox1.Font = new Font(o.Font_Name, o.Font_Size, fontStyle, GraphicsUnit.Point, o.Font_GdiCharSet, o.Font_VerticalFont);
 
         }

@@ -280,31 +280,13 @@ namespace TV_Program
 				else
 					Градиент_под_временем = LinearGradientMode.Vertical;
 			
-			// в зависимости от установок пользователя определяем высоту TV логотипа и смещение первого ряда событий					
-			if (Отображать_логотип)
-			{
-				// The logo height is a percentage of 55 pixels, the height of the logo source
-				// rectangle; for example, 80 percent gives 44.
-				Высота_логотипа = Convert.ToInt32(55 * options.Процент_высоты_логотипа / 100);					
-			}
-			else
-			{
-				Bitmap b = new Bitmap(15, 15);
-				Graphics g = Graphics.FromImage(b);
-				// Without logos, the header row is as tall as one line of the channel font plus 3
-				// pixels, measured using the first channel name.
-				Высота_логотипа = Convert.ToInt32(g.MeasureString(Каналы[0], fontDlg_Телеканал.Font).Height) + 3;
-				g.Dispose();
-			}						
-
 			// Установки пользователя для шрифтов			
 			FontStyle fontstyle = FontStyle.Regular;
-			// These are not combined: the last option set wins, so Bold overrides Italic, Italic
-			// overrides Underline, and so on.
-			if (options.Font_Strikeout_NEWSPAPeR_Kanal) fontstyle = FontStyle.Strikeout;
-			if (options.Font_Underline_NEWSPAPeR_Kanal) fontstyle = FontStyle.Underline;
-			if (options.Font_Italic_NEWSPAPeR_Kanal) fontstyle = FontStyle.Italic;
-			if (options.Font_Bold_NEWSPAPeR_Kanal) fontstyle = FontStyle.Bold;
+			// The saved style flags are combined.
+			if (options.Font_Strikeout_NEWSPAPeR_Kanal) fontstyle |= FontStyle.Strikeout;
+			if (options.Font_Underline_NEWSPAPeR_Kanal) fontstyle |= FontStyle.Underline;
+			if (options.Font_Italic_NEWSPAPeR_Kanal) fontstyle |= FontStyle.Italic;
+			if (options.Font_Bold_NEWSPAPeR_Kanal) fontstyle |= FontStyle.Bold;
 
             fontDlg_Телеканал.Font = new Font(options.Font_Name_NEWSPAPeR_Kanal,
 				options.Font_Size_NEWSPAPeR_Kanal, fontstyle, GraphicsUnit.Point,
@@ -323,10 +305,10 @@ namespace TV_Program
 			}
 
 			fontstyle = FontStyle.Regular;
-			if (options.Font_Strikeout_NEWSPAPeR_Time_Event) fontstyle = FontStyle.Strikeout;
-			if (options.Font_Underline_NEWSPAPeR_Time_Event) fontstyle = FontStyle.Underline;
-			if (options.Font_Italic_NEWSPAPeR_Time_Event) fontstyle = FontStyle.Italic;
-			if (options.Font_Bold_NEWSPAPeR_Time_Event) fontstyle = FontStyle.Bold;
+			if (options.Font_Strikeout_NEWSPAPeR_Time_Event) fontstyle |= FontStyle.Strikeout;
+			if (options.Font_Underline_NEWSPAPeR_Time_Event) fontstyle |= FontStyle.Underline;
+			if (options.Font_Italic_NEWSPAPeR_Time_Event) fontstyle |= FontStyle.Italic;
+			if (options.Font_Bold_NEWSPAPeR_Time_Event) fontstyle |= FontStyle.Bold;
 
 			fontDlg_Время_событие.Font = new Font(options.Font_Name_NEWSPAPeR_Time_Event,
 				options.Font_Size_NEWSPAPeR_Time_Event, fontstyle, GraphicsUnit.Point,
@@ -339,6 +321,24 @@ namespace TV_Program
 						12, fontstyle, GraphicsUnit.Point,
 						options.Font_GdiCharSet_NEWSPAPeR_Time_Event, options.Font_VerticalFont_NEWSPAPeR_Time_Event);
 			}			
+
+			// в зависимости от установок пользователя определяем высоту TV логотипа и смещение первого ряда событий					
+			if (Отображать_логотип)
+			{
+				// The logo height is a percentage of 55 pixels, the height of the logo source
+				// rectangle; for example, 80 percent gives 44.
+				Высота_логотипа = Convert.ToInt32(55 * options.Процент_высоты_логотипа / 100);					
+			}
+			else
+			{
+				Bitmap b = new Bitmap(15, 15);
+				Graphics g = Graphics.FromImage(b);
+				// Without logos, the header row is as tall as one line of the channel font plus 3
+				// pixels, measured using the first channel name in the user's font set above.
+				Высота_логотипа = Convert.ToInt32(g.MeasureString(Каналы[0], fontDlg_Телеканал.Font).Height) + 3;
+				g.Dispose();
+				b.Dispose();
+			}						
 
 			// устанавливаем имя (дата) для сохраняемой газеты
 			saveFileDialog1.FileName = Дата + ".bmp";
@@ -595,6 +595,7 @@ namespace TV_Program
 
 			gr2.Dispose();			
 			gr1.Dispose();
+			bitmap1.Dispose();
 		}
 	
 		private void НарисоватьГазету_Стиль_Газета_НашКрай()
@@ -721,6 +722,7 @@ namespace TV_Program
 
 			gr2.Dispose();			
 			gr1.Dispose();
+			bitmap1.Dispose();
 		}
 
 		private void НарисоватьГазету_Стиль_Газета_Час_пик()
@@ -835,6 +837,7 @@ namespace TV_Program
 
 			gr2.Dispose();			
 			gr1.Dispose();
+			bitmap1.Dispose();
 		}
 
 		private void НарисоватьГазету_Стиль_Газета_Антенна()
@@ -963,6 +966,7 @@ namespace TV_Program
 
 			gr2.Dispose();			
 			gr1.Dispose();
+			bitmap1.Dispose();
 		}
 
 		private void НарисоватьГазету_Стиль_Журнал_Медведь()
@@ -1093,6 +1097,7 @@ namespace TV_Program
 
 			gr2.Dispose();			
 			gr1.Dispose();
+			bitmap1.Dispose();
 		}
 
 		/// <summary>

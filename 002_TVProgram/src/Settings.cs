@@ -459,14 +459,14 @@ namespace TV_Program
 			Обновить_эмулятор(sender, e);
 		}
 
-		// Флаги стиля применяются как при чтении настроек: последний выигрывает.
+		// Флаги стиля объединяются, как при чтении настроек.
 		private static Font Шрифт(string Name, float Size, bool Bold, bool Italic, bool Underline, bool Strikeout, byte GdiCharSet, bool VerticalFont)
 		{
 			FontStyle fontStyle = FontStyle.Regular;
-			if (Strikeout) fontStyle = FontStyle.Strikeout;
-			if (Underline) fontStyle = FontStyle.Underline;
-			if (Italic) fontStyle = FontStyle.Italic;
-			if (Bold) fontStyle = FontStyle.Bold;
+			if (Strikeout) fontStyle |= FontStyle.Strikeout;
+			if (Underline) fontStyle |= FontStyle.Underline;
+			if (Italic) fontStyle |= FontStyle.Italic;
+			if (Bold) fontStyle |= FontStyle.Bold;
 			return new Font(Name, Size, fontStyle, GraphicsUnit.Point, GdiCharSet, VerticalFont);
 		}
 
@@ -477,7 +477,6 @@ namespace TV_Program
 			Italic = fd.Font.Italic; Strikeout = fd.Font.Strikeout; Underline = fd.Font.Underline; Color = fd.Color.Name;
 		}
 
-		// Каждый раз новый эмулятор: после рисования его Left_side уже не годится для следующего.
 		private void Обновить_эмулятор(object sender, EventArgs e)
 		{
 			new Эмулятор_газеты(this).Отобразить_газету_в_эмуляторе();

@@ -14,9 +14,8 @@ namespace TV_Program
         }
         public void Обновить()
         {
-            // Only the last three characters of the name are checked, and the test is
-            // case-sensitive. A name shorter than 3 characters throws an exception.
-            if (OffUp.textBox1.Text.Remove(0, OffUp.textBox1.Text.Length - 3) == "zip")
+            // Only the end of the name is checked, in any case.
+            if (OffUp.textBox1.Text.ToLower().EndsWith("zip"))
             {
                 ICSharpCode.SharpZipLib.Zip.FastZip fz = new ICSharpCode.SharpZipLib.Zip.FastZip();
                 // Extracts every entry into DataBase with an empty filter. The processing step
@@ -100,17 +99,20 @@ namespace TV_Program
                                 }
                             }
                             // A line becomes a date line only when both a day and a month were
-                            // found. The year always comes from the system clock, so a file that
-                            // covers the turn of the year gets the wrong year for part of it.
+                            // found. The year comes from the system clock; December read in January
+                            // belongs to the year before, January read in December to the next.
                             if (date != "" && SecondDateCorrect_1 != "")
                             {
+                                int year = System.DateTime.Now.Year;
+                                if (SecondDateCorrect_1 == "12" && System.DateTime.Now.Month == 1) year--;
+                                if (SecondDateCorrect_1 == "01" && System.DateTime.Now.Month == 12) year++;
                                 if (!STYLE_CK)
                                 {
                                     STYLE_CK = true;
                                     System.Windows.Forms.DialogResult otvet = System.Windows.Forms.DialogResult.Cancel;
                                     try
                                     {
-                                        otvet = System.Windows.Forms.MessageBox.Show("Пример из файла:\n\nДата:  " + date + "." + SecondDateCorrect_1 + "." + System.DateTime.Now.Year.ToString() + "\nКанал:  " + strNow.Remove(0, lengthOne+1) + "\n\nЕсли информация распознана верно нажмите OK.\nВ противном случае выберите другой стиль файла.", "Проверка на совместимость", System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button1);
+                                        otvet = System.Windows.Forms.MessageBox.Show("Пример из файла:\n\nДата:  " + date + "." + SecondDateCorrect_1 + "." + year.ToString() + "\nКанал:  " + strNow.Remove(0, lengthOne+1) + "\n\nЕсли информация распознана верно нажмите OK.\nВ противном случае выберите другой стиль файла.", "Проверка на совместимость", System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button1);
                                     }
                                     catch
                                     {
@@ -125,7 +127,7 @@ namespace TV_Program
                                 // Keeps the text after the month dot and its following character
                                 // as the channel, placed after the rebuilt "dd.mm.yyyy".
                                 strNow = strNow.Remove(0, lengthOne + 1);
-                                strNow = date + "." + SecondDateCorrect_1 + "." + System.DateTime.Now.Year.ToString() + strNow;
+                                strNow = date + "." + SecondDateCorrect_1 + "." + year.ToString() + strNow;
                                
                             }
                         }
@@ -182,7 +184,7 @@ namespace TV_Program
                 // Monday–Sunday bounds as the other importer.
                 for (int i = 0; i < OldFile.Length; i++)//Определение недели в файле
                 {
-                    if (OldFile[i] != "" && OldFile[i] != "...") if (OldFile[i][2] == '.' && OldFile[i][5] == '.')
+                    if (OldFile[i].Length > 5 && OldFile[i] != "...") if (OldFile[i][2] == '.' && OldFile[i][5] == '.')
                         {
                             System.DateTime date = new System.DateTime(System.Convert.ToInt16(OldFile[i].Remove(0, 6).Remove(4, OldFile[i].Remove(0, 6).Length - 4)), System.Convert.ToInt16(OldFile[i].Remove(0, 3).Remove(2, OldFile[i].Remove(0, 3).Length - 2)), System.Convert.ToInt16(OldFile[i].Remove(2, OldFile[i].Length - 2)));
                             if (date < OffUp.date_Mon) weekNEW = OffUp.past_week;
@@ -202,17 +204,17 @@ namespace TV_Program
                     {
                         // As in the other importer, CK_Data carries over from the last date line,
                         // so the lines under a new date are appended until the next date line.
-                        if (OldFile[i] != "" && OldFile[i] != "...") if (OldFile[i][2] == '.' && OldFile[i][5] == '.')
+                        if (OldFile[i].Length > 5 && OldFile[i] != "...") if (OldFile[i][2] == '.' && OldFile[i][5] == '.')
                             {
                                 CK_Data = false;
                                 bool CK_Line = false;
                                 System.Windows.Forms.Application.DoEvents();
-                                if (OffUp.Close_Download) return;
+                                if (OffUp.Close_Download) { System.IO.File.Delete(System.Windows.Forms.Application.StartupPath + @"\DataBase\" + "inter-tv.txt"); return; }
                                 OffUp.progressBar1.Value = System.Convert.ToInt16(i * 100 / OldFile.Length);
                                 OffUp.radioButton2.Text = "TeleGuide.info" + "    (" + System.Convert.ToInt16(i * 100 / OldFile.Length) + "%)";
                                 for (int k = 0; k < OldWeek.Length; k++)
                                 {
-                                    if (OldWeek[k] != "") if (OldWeek[k][2] == '.' && OldWeek[k][5] == '.')
+                                    if (OldWeek[k].Length > 5) if (OldWeek[k][2] == '.' && OldWeek[k][5] == '.')
                                             if (Проверка_на_равенство(OldWeek[k], OldFile[i]) == true)
                                             {
                                                 CK_Line = true;
@@ -234,6 +236,12 @@ namespace TV_Program
                 else System.IO.File.WriteAllText(OffUp.PATH_FILE, strNew + weekNEW);
                 OffUp.radioButton2.Text = "TeleGuide.info    (100%)";
                 OffUp.progressBar1.Value = 100;
+            }
+            else // an archive without inter-tv.txt imports nothing
+            {
+                System.Windows.Forms.MessageBox.Show("Файл не соответствует выбранному стилю.\nВыберите другой стиль файла.\nЕсли смена стиля не поможет - выберите другой файл.", "Ошибка обработки данных", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
+                OffUp.button2.Enabled = true;
+                return;
             }
             OffUp.button2.Text = "-= ГОТОВО =-";
             OffUp.button1.Visible = false;

@@ -63,12 +63,15 @@ namespace TV_Program
 
             string s1 = новый_канал + ".";
 
-            // Characters 19 to 22 of the combo text become the rest of the date key, so that text
-            // must be at least 23 characters long or this throws.
-            s1 += f1.toolStripComboBox1.Text[19];
-            s1 += f1.toolStripComboBox1.Text[20];
-            s1 += f1.toolStripComboBox1.Text[21];
-            s1 += f1.toolStripComboBox1.Text[22];
+            // Characters 19 to 22 of the combo text, when it holds a whole week name, become the
+            // rest of the date key.
+            if (f1.toolStripComboBox1.Text.Length > 22)
+            {
+                s1 += f1.toolStripComboBox1.Text[19];
+                s1 += f1.toolStripComboBox1.Text[20];
+                s1 += f1.toolStripComboBox1.Text[21];
+                s1 += f1.toolStripComboBox1.Text[22];
+            }
             ns1.Дата = s1;
 
             // The date key is stored on the newspaper even when nothing is read for this channel.

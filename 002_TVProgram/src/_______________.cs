@@ -69,6 +69,7 @@ namespace TV_Program
                 Graphics g = Graphics.FromImage(bm);
                 Высота_логотипа = Convert.ToInt32(g.MeasureString(Каналы[0], Set.fontDialog3.Font).Height) + 3;//Высота названия канала.
                 g.Dispose();
+                bm.Dispose();
             }   
 
             ///Вставляем дату_______________
@@ -141,8 +142,9 @@ namespace TV_Program
             }
 
 
-            // Column width comes from the current value of the Left_side field. The layout methods
-            // reset that field to 10 only afterwards.
+            // Column width comes from the left margin of 10. An earlier draw left the Left_side field
+            // past its last column, so it is reset first.
+            Left_side = 10;
             ColumnWidth = Set.pictureBox3.Width - Расст_Между_Колонками - Left_side;//Задает ширину колонок.
             SkinLibrary.Form_Image FI = new SkinLibrary.Form_Image();
 
@@ -205,9 +207,11 @@ namespace TV_Program
             Graphics gf = Graphics.FromImage(bp);
             gf.DrawImage(bt, new RectangleF(0, 0, Set.panel3.Width, Set.panel3.Height), new RectangleF(0, 0, Set.panel3.Width, Set.panel3.Height), GraphicsUnit.Pixel);
 
+            if (Set.panel3.BackgroundImage != null) Set.panel3.BackgroundImage.Dispose();
             Set.panel3.BackgroundImage = bp;//Задает фон с датой.
             gf.Dispose();
             ds.Dispose();
+            bt.Dispose();
         }
         
         /// <summary>
@@ -315,9 +319,9 @@ namespace TV_Program
                     Var++;
                     if (Var > Mas_color.Length - 1) Var = 0;
             }
-            // This advances the Left_side field past the last column, and the next ColumnWidth
-            // calculation reads that field.
+            // This advances the Left_side field past the last column.
             Left_side += ColumnWidth + 10;
+            if (Set.pictureBox3.Image != null) Set.pictureBox3.Image.Dispose();
             Set.pictureBox3.Image = bt; //сделать отображение
             gr.Dispose();
 
@@ -397,6 +401,7 @@ namespace TV_Program
                 if (Var > Mas_color.Length - 1) Var = 0;
             }
             Left_side += ColumnWidth + 10;
+            if (Set.pictureBox3.Image != null) Set.pictureBox3.Image.Dispose();
             Set.pictureBox3.Image = bt; //сделать отображение
             gr.Dispose();
         }
@@ -465,6 +470,7 @@ namespace TV_Program
                 }
             }
             Left_side += ColumnWidth + 10;
+            if (Set.pictureBox3.Image != null) Set.pictureBox3.Image.Dispose();
             Set.pictureBox3.Image = bt; //сделать отображение
             gr.Dispose();
         }
@@ -564,6 +570,7 @@ namespace TV_Program
                     if (Var > Mas_color.Length - 1) Var = 0;
             }
             Left_side += ColumnWidth + 10;
+            if (Set.pictureBox3.Image != null) Set.pictureBox3.Image.Dispose();
             Set.pictureBox3.Image = bt; //сделать отображение
             gr.Dispose();
         }
@@ -650,6 +657,7 @@ namespace TV_Program
                 if (Var > Mas_color.Length - 1) Var = 0;
             }
             Left_side += ColumnWidth + 10;
+            if (Set.pictureBox3.Image != null) Set.pictureBox3.Image.Dispose();
             Set.pictureBox3.Image = bt; //сделать отображение
             gr.Dispose();
         }

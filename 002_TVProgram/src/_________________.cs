@@ -57,31 +57,33 @@ namespace TV_Program
             string s1 = новый_канал + ".";
 
             // Days 25 to 31 take the date part from characters 6 to 9 of the combo text instead of
-            // 19 to 22, as the selected range label can span two months.
-            if (Convert.ToInt32(s1.Remove(2)) == 25 || Convert.ToInt32(s1.Remove(2)) == 26 || Convert.ToInt32(s1.Remove(2)) == 27 || Convert.ToInt32(s1.Remove(2)) == 28 || Convert.ToInt32(s1.Remove(2)) == 29 || Convert.ToInt32(s1.Remove(2)) == 30 || Convert.ToInt32(s1.Remove(2)) == 31)
-            {
-                string s6 = form1.toolStripComboBox1.Text[6].ToString();
-                string s7 = form1.toolStripComboBox1.Text[7].ToString();
-                string s8 = form1.toolStripComboBox1.Text[8].ToString();
-                string s9 = form1.toolStripComboBox1.Text[9].ToString();
+            // 19 to 22, as the selected range label can span two months. A text shorter than a
+            // whole week name gives none.
+            if (form1.toolStripComboBox1.Text.Length > 22)
+                if (Convert.ToInt32(s1.Remove(2)) == 25 || Convert.ToInt32(s1.Remove(2)) == 26 || Convert.ToInt32(s1.Remove(2)) == 27 || Convert.ToInt32(s1.Remove(2)) == 28 || Convert.ToInt32(s1.Remove(2)) == 29 || Convert.ToInt32(s1.Remove(2)) == 30 || Convert.ToInt32(s1.Remove(2)) == 31)
+                {
+                    string s6 = form1.toolStripComboBox1.Text[6].ToString();
+                    string s7 = form1.toolStripComboBox1.Text[7].ToString();
+                    string s8 = form1.toolStripComboBox1.Text[8].ToString();
+                    string s9 = form1.toolStripComboBox1.Text[9].ToString();
 
-                s1 += s6;
-                s1 += s7;
-                s1 += s8;
-                s1 += s9;
-            }
-            else
-            {
-                string s19 = form1.toolStripComboBox1.Text[19].ToString();
-                string s20 = form1.toolStripComboBox1.Text[20].ToString();
-                string s21 = form1.toolStripComboBox1.Text[21].ToString();
-                string s22 = form1.toolStripComboBox1.Text[22].ToString();
+                    s1 += s6;
+                    s1 += s7;
+                    s1 += s8;
+                    s1 += s9;
+                }
+                else
+                {
+                    string s19 = form1.toolStripComboBox1.Text[19].ToString();
+                    string s20 = form1.toolStripComboBox1.Text[20].ToString();
+                    string s21 = form1.toolStripComboBox1.Text[21].ToString();
+                    string s22 = form1.toolStripComboBox1.Text[22].ToString();
 
-                s1 += s19;
-                s1 += s20;
-                s1 += s21;
-                s1 += s22;
-            }
+                    s1 += s19;
+                    s1 += s20;
+                    s1 += s21;
+                    s1 += s22;
+                }
 
             if (новый_канал == "" || form1.toolStripComboBox1.Text == "" || form1.treeView1.Nodes.Count == 0)
             {

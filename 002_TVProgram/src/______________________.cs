@@ -65,8 +65,9 @@ namespace TV_Program
                 k1 = 0;
             }
 
+            // A line without "->" has no name on one side and renames nothing.
             for (int i = 0; i < K; i++)
-                if (s[k][i].ToLower() == Канал.ToLower())
+                if (s[k][i] != null && s[k1][i] != null && s[k][i].ToLower() == Канал.ToLower())
                     return s[k1][i];
                    
             return Канал;
@@ -88,8 +89,8 @@ namespace TV_Program
             StreamReader sr = new StreamReader(Application.StartupPath + "\\DataBase\\Channel Rename.txt", System.Text.Encoding.Default);
             while ((str = sr.ReadLine()) != null)
             {
-                // Unlike the lookup, blank lines are not skipped here, and str[str.Length - 1]
-                // throws on one.
+                // Blank lines are skipped, as in the lookup.
+                if (str == "") continue;
                 for (int i = 0; i < str.Length - 1; i++)
                 {
                     if (str[i] == '-' && str[i + 1] == '>')
@@ -115,7 +116,7 @@ namespace TV_Program
             bool no_named_in_list = true;
 
             for (int i = 0; i < K; i++)
-                if (s[0][i].ToLower() == Текущий.ToLower() || s[1][i].ToLower() == Текущий.ToLower())
+                if (s[0][i].ToLower() == Текущий.ToLower() || s[1][i] != null && s[1][i].ToLower() == Текущий.ToLower())
                 {
                     if (Будущий == "")
                         str1 = s[0][i];

@@ -33,10 +33,9 @@ namespace TV_Program
                 {
                     System.Windows.Forms.Application.DoEvents();
                     strNow = OldFile[i];
-                    if (strNow != "")
+                    if (strNow.Length > 5)
                     {
-                        // A date line starts "dd.mm.yyyy", so positions 2 and 5 hold dots. A
-                        // non-empty line shorter than 6 characters throws an exception here.
+                        // A date line starts "dd.mm.yyyy", so positions 2 and 5 hold dots.
                         if (strNow[2] == '.' && strNow[5] == '.')//Если дата
                         {
                             int lengthOne = 0;
@@ -128,7 +127,7 @@ namespace TV_Program
                 // past_week, dates after Sunday go to last_week, and dates in between go to week.
                 for (int i = 0; i < OldFile.Length; i++)//Определение недели в файле
                 {
-                    if (OldFile[i] != "") if (OldFile[i][2] == '.' && OldFile[i][5] == '.')
+                    if (OldFile[i].Length > 5) if (OldFile[i][2] == '.' && OldFile[i][5] == '.')
                         {
                             System.DateTime date = new System.DateTime(System.Convert.ToInt16(OldFile[i].Remove(0, 6).Remove(4, OldFile[i].Remove(0, 6).Length - 4)), System.Convert.ToInt16(OldFile[i].Remove(0, 3).Remove(2, OldFile[i].Remove(0, 3).Length - 2)), System.Convert.ToInt16(OldFile[i].Remove(2, OldFile[i].Length - 2)));
                             if (date < OffUp.date_Mon) weekNEW = OffUp.past_week;
@@ -151,21 +150,21 @@ namespace TV_Program
                     // those after a duplicate date line are skipped.
                     for (int i = 0; i < OldFile.Length; i++)//Добавление
                     {
-                        if (OldFile[i] != "") if (OldFile[i][2] == '.' && OldFile[i][5] == '.')
+                        if (OldFile[i].Length > 5) if (OldFile[i][2] == '.' && OldFile[i][5] == '.')
                             {
                                 CK_Data = false;
                                 bool CK_Line = false;
                                 System.Windows.Forms.Application.DoEvents();
                                 // Checked on each date line, so closing the form stops the import
                                 // before anything is written back to the week file.
-                                if (OffUp.Close_Download) return;
+                                if (OffUp.Close_Download) { System.IO.File.Delete(OffUp.textBox1.Text + "_"); return; }
                                 // Progress is a percentage of lines scanned. With 200 lines, line
                                 // 50 shows 25%.
                                 OffUp.progressBar1.Value = System.Convert.ToInt16(i * 100 / OldFile.Length);
                                 OffUp.radioButton3.Text = "www.86342.ru" + "   (" + System.Convert.ToInt16(i * 100 / OldFile.Length) + "%)";
                                 for (int k = 0; k < OldWeek.Length; k++)
                                 {
-                                    if (OldWeek[k] != "" && OldWeek[k].Length > 4) if (OldWeek[k][2] == '.' && OldWeek[k][5] == '.')
+                                    if (OldWeek[k] != "" && OldWeek[k].Length > 5) if (OldWeek[k][2] == '.' && OldWeek[k][5] == '.')
                                             if (Проверка_на_равенство(OldWeek[k], OldFile[i]) == true)
                                             {
                                                 CK_Line = true;

@@ -118,6 +118,20 @@ namespace ShortTV.Tests
             Assert.Equal(" " + Wed.AddDays(-9).ToString("dd.MM"), form.toolStripButton1.Text);
             Assert.Equal(new[] { "Культура" }, Nodes(form));
             Assert.Equal(new[] { "10:00 Опера" }, Items(form));
+
+            // Now on air, all channels stay chosen on another week.
+            Run.Call(form, "button2_Click", form, EventArgs.Empty);
+            Select(form, "Все каналы");
+            form.toolStripComboBox1.SelectedIndex = 1;
+            Run.Pump();
+            Assert.Equal("Все каналы", form.treeView1.SelectedNode.Text);
+            Assert.Equal("Первый канал", Items(form)[0]);
+            // A refill that lists no week leaves none chosen: a day then shows no shows.
+            Run.Write("DataBase\\Data List.txt", "");
+            Run.Call(form, "Обновить_списки_недель", true);
+            Assert.Equal("", form.toolStripComboBox1.Text);
+            Run.Click(form.toolStripButton2);
+            Assert.Equal(new[] { "Первый канал", "", "ТВ-6", "", "Культура", "" }, Items(form));
         }
 
         [Fact]

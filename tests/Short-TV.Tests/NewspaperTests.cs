@@ -82,6 +82,17 @@ namespace ShortTV.Tests
             Run.Click(Run.Get<ToolStripMenuItem>(form, "режимГазетаToolStripMenuItem"));
             Assert.NotNull(shown);
             Assert.False(shown.Visible);
+
+            // Without logos a channel's row is as tall as the user's channel font.
+            var o = new Options();
+            FEServerConfig.LoadSettings(ref o);
+            o.Отображать_логотип_в_Газете = false;
+            o.Font_Size_NEWSPAPeR_Kanal = 36;
+            FEServerConfig.CreateSettings(o);
+            int row = 0;
+            Run.WhenDialog(f => { row = Run.Get<int>(f, "Высота_логотипа"); f.Close(); });
+            Run.Click(Run.Get<ToolStripMenuItem>(form, "режимГазетаToolStripMenuItem"));
+            Assert.True(row > 40);
         }
 
         [Fact]

@@ -81,10 +81,10 @@ namespace ShortTV.Tests
 			return Run.PathOf("DataBase\\" + name);
 		}
 
-		static void AssertImported(List<string> messages)
+		static void AssertImported(List<string> messages, string[] week = null)
 		{
 			Assert.StartsWith("Проверка на совместимость: Пример из файла:\n\nДата:  " + Day.ToString("dd.MM.yyyy"), Assert.Single(messages));
-			Assert.Equal(Expected(), File.ReadAllLines(Run.PathOf("DataBase\\" + Run.Week(0) + ".txt"), Encoding.Default));
+			Assert.Equal(week ?? Expected(), File.ReadAllLines(Run.PathOf("DataBase\\" + Run.Week(0) + ".txt"), Encoding.Default));
 		}
 
 		[Fact]
@@ -93,15 +93,19 @@ namespace ShortTV.Tests
 			if (Elsewhere()) return;
 			Run.Write("DataBase\\Channel List.txt", "+0001+00*Первый канал");
 			var form = Run.Main();
-			string file = Put("programma.txt", TeleGuide());
+			// A short line before the first date stays as it is; a continuation line is joined to
+			// the line above and leaves its "..." mark, which the second import passes over.
+			string file = Put("programma.txt", "ТВ\n" + TeleGuide().Replace("07:10 Доброе утро\n", "07:10 Доброе \n      утро\n"));
+			var week = new[] { "ТВ" }.Concat(Expected()).ToList();
+			week.Insert(5, "...");
 
-			AssertImported(Import(form, file, true));
+			AssertImported(Import(form, file, true), week.ToArray());
 			Assert.Equal(Run.Week(0), Run.Read("DataBase\\Data List.txt"));
 			Assert.False(File.Exists(Run.PathOf("DataBase\\inter-tv.txt")));
 			Assert.Equal(Run.Week(0), form.toolStripComboBox1.Text);
 			Assert.Contains("Первый канал", form.treeView1.Nodes.Cast<TreeNode>().Select(n => n.Text));
 
-			AssertImported(Import(form, file, true));
+			AssertImported(Import(form, file, true), week.ToArray());
 			Assert.Equal(Run.Week(0), Run.Read("DataBase\\Data List.txt"));
 			Assert.Equal(new object[] { Run.Week(0) }, form.toolStripComboBox1.Items.Cast<object>().ToArray());
 		}
@@ -130,9 +134,10 @@ namespace ShortTV.Tests
 			if (Elsewhere()) return;
 			Run.Write("DataBase\\Data List.txt", Run.Week(1) + "\r\n\r\n" + Run.Week(-1) + "\r\n");
 			var form = Run.Main();
-			string file = Put("86342.txt", Site86342());
+			// A line shorter than a date stays as it is.
+			string file = Put("86342.txt", "ТВ\n" + Site86342());
 
-			AssertImported(Import(form, file, false));
+			AssertImported(Import(form, file, false), new[] { "ТВ" }.Concat(Expected()).ToArray());
 			Assert.Equal(Run.Week(-1) + "\r\n" + Run.Week(0) + "\r\n" + Run.Week(1), Run.Read("DataBase\\Data List.txt"));
 			Assert.False(File.Exists(file + "_"));
 			Assert.Equal(Run.Week(0), form.toolStripComboBox1.Text);

@@ -92,7 +92,8 @@ namespace ShortTV.Tests
 			string[] names = { "Первый канал", "Россия 1", "НТВ", "Культура" };
 			Run.OneWeek("+0001+02*Первый канал\r\n+0002+03*Россия 1\r\n+0003+00*НТВ\r\n-0004+01*Культура\r\n",
 				names.Select(n => Run.Block(DateTime.Today, n, "07:00 Утро")).ToArray());
-			Run.Write("DataBase\\Channel Rename.txt", "Россия 1->Россия\r\n");
+			// A blank line, as an editor leaves at the end, is passed over.
+			Run.Write("DataBase\\Channel Rename.txt", "Россия 1->Россия\r\n\r\n");
 			var form = Run.Main();
 			string list = Run.Read("DataBase\\Channel List.txt"), config = Run.Read("config.xml");
 
@@ -107,7 +108,7 @@ namespace ShortTV.Tests
 				Press(s, "button9");
 			});
 			Assert.Equal(list, Run.Read("DataBase\\Channel List.txt"));
-			Assert.Equal("Россия 1->Россия\r\n", Run.Read("DataBase\\Channel Rename.txt"));
+			Assert.Equal("Россия 1->Россия\r\n\r\n", Run.Read("DataBase\\Channel Rename.txt"));
 			Assert.Equal(config, Run.Read("config.xml"));
 
 			Open(form, s =>
@@ -156,6 +157,11 @@ namespace ShortTV.Tests
 			// A redraw starts from the same column layout as the first draw.
 			s.checkBox8.Checked = !s.checkBox8.Checked;
 			s.checkBox8.Checked = !s.checkBox8.Checked;
+			Assert.Equal(seen[4], Pixels(s));
+			// So does one emulator drawing twice.
+			var emulator = new Эмулятор_газеты(s);
+			emulator.Отобразить_газету_в_эмуляторе();
+			emulator.Отобразить_газету_в_эмуляторе();
 			Assert.Equal(seen[4], Pixels(s));
 			// Every logo height the slider offers draws the "Медведь" header band.
 			s.comboBox2.SelectedIndex = 2;
