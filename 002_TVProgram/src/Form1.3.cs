@@ -246,10 +246,10 @@ namespace TV_Program
             Options NewConfig = new Options();
             FEServerConfig.LoadSettings(ref NewConfig); // читаем файл конфигурации
 
-            if (NewConfig.Сохранить_параметры_окна && WindowState != FormWindowState.Minimized) // сохраняем параметры главного окна
+            if (NewConfig.Сохранить_параметры_окна) // сохраняем параметры главного окна
             {
-                // A minimised window keeps the place and size saved before, so it does not reopen
-                // tiny or off-screen (Windows reports -32000 for its position).
+                // Windows reports -32000 for the position of a minimised window, so those values
+                // are not saved and a minimised window does not reopen off-screen.
                 if (this.Width != -32000) NewConfig.Width_главного_окна = this.Width;
                 if (this.Height != -32000) NewConfig.Height_главного_окна = this.Height;
                 if (this.Left != -32000) NewConfig.Left_главного_окна = this.Left;
