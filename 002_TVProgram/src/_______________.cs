@@ -152,6 +152,8 @@ namespace TV_Program
             // "Newspaper.<value>.gif".
             Set.pictureBox3.BackgroundImage = FI.Image("Newspaper." + Set.trackBar2.Value + ".gif");//Цвет бумаги
 
+            // Each layout puts a new bitmap into pictureBox3; the one it replaces is released after.
+            Image previous = Set.pictureBox3.Image;
             // Index 0 and any unexpected index, including -1 when nothing is selected, fall back
             // to the default layout.
             switch (Set.comboBox2.SelectedIndex )//Стиль газеты.
@@ -164,6 +166,7 @@ namespace TV_Program
                 
                 default: НарисоватьГазету_По_умолчанию(); break;//Рисует газету по умолчанию.
             }
+            if (previous != null) previous.Dispose();
             
         }
 
@@ -321,7 +324,6 @@ namespace TV_Program
             }
             // This advances the Left_side field past the last column.
             Left_side += ColumnWidth + 10;
-            if (Set.pictureBox3.Image != null) Set.pictureBox3.Image.Dispose();
             Set.pictureBox3.Image = bt; //сделать отображение
             gr.Dispose();
 
@@ -401,7 +403,6 @@ namespace TV_Program
                 if (Var > Mas_color.Length - 1) Var = 0;
             }
             Left_side += ColumnWidth + 10;
-            if (Set.pictureBox3.Image != null) Set.pictureBox3.Image.Dispose();
             Set.pictureBox3.Image = bt; //сделать отображение
             gr.Dispose();
         }
@@ -470,7 +471,6 @@ namespace TV_Program
                 }
             }
             Left_side += ColumnWidth + 10;
-            if (Set.pictureBox3.Image != null) Set.pictureBox3.Image.Dispose();
             Set.pictureBox3.Image = bt; //сделать отображение
             gr.Dispose();
         }
@@ -570,7 +570,6 @@ namespace TV_Program
                     if (Var > Mas_color.Length - 1) Var = 0;
             }
             Left_side += ColumnWidth + 10;
-            if (Set.pictureBox3.Image != null) Set.pictureBox3.Image.Dispose();
             Set.pictureBox3.Image = bt; //сделать отображение
             gr.Dispose();
         }
@@ -657,7 +656,6 @@ namespace TV_Program
                 if (Var > Mas_color.Length - 1) Var = 0;
             }
             Left_side += ColumnWidth + 10;
-            if (Set.pictureBox3.Image != null) Set.pictureBox3.Image.Dispose();
             Set.pictureBox3.Image = bt; //сделать отображение
             gr.Dispose();
         }
