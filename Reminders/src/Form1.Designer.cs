@@ -46,7 +46,7 @@ namespace Reminders
         private Timer Разворачивание;
         private Timer Анимация_right;
         private Timer Зависание;
-        private Timer БегущаяCтрока;
+        private Timer БегущаяСтрока;
         private Timer Отображение;
         private Timer Выравнивание_времени;
 
@@ -110,7 +110,7 @@ namespace Reminders
             this.Разворачивание = new System.Windows.Forms.Timer(this.components);
             this.Анимация_right = new System.Windows.Forms.Timer(this.components);
             this.Зависание = new System.Windows.Forms.Timer(this.components);
-            this.БегущаяCтрока = new System.Windows.Forms.Timer(this.components);
+            this.БегущаяСтрока = new System.Windows.Forms.Timer(this.components);
             this.Отображение = new System.Windows.Forms.Timer(this.components);
             this.Выравнивание_времени = new System.Windows.Forms.Timer(this.components);
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
@@ -277,10 +277,10 @@ namespace Reminders
             // 
             this.Зависание.Tick += new System.EventHandler(this.Зависание_Tick);
             // 
-            // БегущаяCтрока
+            // БегущаяСтрока
             // 
-            this.БегущаяCтрока.Interval = 16;
-            this.БегущаяCтрока.Tick += new System.EventHandler(this.БегущаяCтрока_Tick);
+            this.БегущаяСтрока.Interval = 16;
+            this.БегущаяСтрока.Tick += new System.EventHandler(this.БегущаяСтрока_Tick);
             // 
             // Отображение
             // 
@@ -450,18 +450,18 @@ namespace Reminders
 
         private void Form1_Load(object sender, EventArgs e)
         {
-            Int32 a = 0;
+            Int32 Запущенных_копий = 0;
 
             // A process that ends while the list is read has no name any more and is passed over.
             foreach (Process p in Process.GetProcesses())
             {
                 try
                 {
-                    if (p.ProcessName == "Reminders") a++;
+                    if (p.ProcessName == "Reminders") Запущенных_копий++;
                 }
                 catch (InvalidOperationException) { }
             }
-            if (a > 1) System.Windows.Forms.Application.Exit();
+            if (Запущенных_копий > 1) System.Windows.Forms.Application.Exit();
 
             pictureBox1.BackgroundImage = skinl.Image("TV.gif");
             pictureBox2.BackgroundImage = skinl.Image("TV.gif");
@@ -641,14 +641,14 @@ namespace Reminders
 
                 if (time == now)
                 {
-                    Boolean control_2 = false;
-                    for (int i1 = 0; i1 < CONTROL; i1++)
+                    Boolean Уже_добавлено = false;
+                    for (int Добавленное = 0; Добавленное < CONTROL; Добавленное++)
                     {
-                        if (Время_[i1] == Время_строка[i].Remove(5, Время_строка[i].Length - 5) && Телеканал_[i1] == Дата_[i].Remove(0, 11).Remove((Дата_[i].Remove(0, 11).Length - 2), 2)
-                            && Событие_[i1] == Время_строка[i].Remove(0, 6)) { control_2 = true; break; }
+                        if (Время_[Добавленное] == Время_строка[i].Remove(5, Время_строка[i].Length - 5) && Телеканал_[Добавленное] == Дата_[i].Remove(0, 11).Remove((Дата_[i].Remove(0, 11).Length - 2), 2)
+                            && Событие_[Добавленное] == Время_строка[i].Remove(0, 6)) { Уже_добавлено = true; break; }
                     }
 
-                    if (control_2 == false)
+                    if (Уже_добавлено == false)
                     {
                         Телеканал_[CONTROL] = Дата_[i].Remove(0, 11).Remove((Дата_[i].Remove(0, 11).Length - 2), 2);
                         Время_[CONTROL] = Время_строка[i].Remove(5, Время_строка[i].Length - 5);
@@ -955,7 +955,7 @@ namespace Reminders
 
         private void pictureBox7_Click(object sender, EventArgs e)
         {
-            БегущаяCтрока.Enabled = false;
+            БегущаяСтрока.Enabled = false;
             Выкл();
             if (sndplayr != null) sndplayr.Stop();
         }
@@ -984,7 +984,7 @@ namespace Reminders
 
             if (rskomanda_n == 1)
             {
-                БегущаяCтрока.Enabled = false;
+                БегущаяСтрока.Enabled = false;
                 if (Комент_[Position] != "")
                 {
                     Pos_animation = false;
@@ -1040,7 +1040,7 @@ namespace Reminders
                 if (Комент_[Position] != "")
                 {
                     x_bs = 460;
-                    БегущаяCтрока.Enabled = true;
+                    БегущаяСтрока.Enabled = true;
                 }
 
                 rskomanda_n++;
@@ -1059,7 +1059,7 @@ namespace Reminders
 
             if (rskomanda_n == 1)
             {
-                БегущаяCтрока.Enabled = false;
+                БегущаяСтрока.Enabled = false;
                 if (Комент_[Position] != "")
                 {
                     Pos_animation = false;
@@ -1144,7 +1144,7 @@ namespace Reminders
                 if (Комент_[Position] != "")
                 {
                     x_bs = 460;
-                    БегущаяCтрока.Enabled = true;
+                    БегущаяСтрока.Enabled = true;
                 }
 
                 rskomanda_n++;
@@ -1162,7 +1162,7 @@ namespace Reminders
 
             if (rskomanda_n == 1)
             {
-                БегущаяCтрока.Enabled = false;
+                БегущаяСтрока.Enabled = false;
                 if (Комент_[Position] != "")
                 {
                     Pos_animation = false;
@@ -1247,7 +1247,7 @@ namespace Reminders
                 if (Комент_[Position] != "")
                 {
                     x_bs = 460;
-                    БегущаяCтрока.Enabled = true;
+                    БегущаяСтрока.Enabled = true;
                 }
 
                 rskomanda_n++;
@@ -1280,7 +1280,7 @@ namespace Reminders
             }
         }
 
-        private void БегущаяCтрока_Tick(object sender, EventArgs e)
+        private void БегущаяСтрока_Tick(object sender, EventArgs e)
         {
             Graphics gr = pictureBox1.CreateGraphics();
             Rectangle recd = new Rectangle(0, 242, 466, 20);

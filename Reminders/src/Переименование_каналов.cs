@@ -1,4 +1,3 @@
-// Необходимые using (методика сокращения класса)
 using System;
 using System.Text;
 using System.IO;
