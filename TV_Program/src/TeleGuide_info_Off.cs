@@ -28,7 +28,7 @@ namespace TV_Program
 
         void Обработка_файла()
         {
-            string strNew;
+            string dataList;
             string strNow;
             string weekNEW = "";
             bool STYLE_CK = false;
@@ -48,9 +48,9 @@ namespace TV_Program
                         if (strNow[2] != ':')
                         {
                             string s = "";
-                            int lengthOne = 0;
+                            int monthDotIndex = 0;
                             string date = "";
-                            string SecondDateCorrect_1 = "";
+                            string month = "";
                             bool NumberMonthFound = true;
                             for (int cx = 0; cx < strNow.Length; cx++)
                             {
@@ -76,22 +76,22 @@ namespace TV_Program
                                     {
                                         // Whatever follows the day digits must be a month name in
                                         // the nominative case. Once a month is found,
-                                        // NumberMonthFound stops further matching, and lengthOne
+                                        // NumberMonthFound stops further matching, and monthDotIndex
                                         // keeps the offset of the dot after the month name.
                                         switch (s.Remove(0, 2).ToLower())
                                         {
-                                            case "январь.": lengthOne = cx; SecondDateCorrect_1 = "01"; NumberMonthFound = false; break;
-                                            case "февраль.": lengthOne = cx; SecondDateCorrect_1 = "02"; NumberMonthFound = false; break;
-                                            case "март.": lengthOne = cx; SecondDateCorrect_1 = "03"; NumberMonthFound = false; break;
-                                            case "апрель.": lengthOne = cx; SecondDateCorrect_1 = "04"; NumberMonthFound = false; break;
-                                            case "май.": lengthOne = cx; SecondDateCorrect_1 = "05"; NumberMonthFound = false; break;
-                                            case "июнь.": lengthOne = cx; SecondDateCorrect_1 = "06"; NumberMonthFound = false; break;
-                                            case "июль.": lengthOne = cx; SecondDateCorrect_1 = "07"; NumberMonthFound = false; break;
-                                            case "август.": lengthOne = cx; SecondDateCorrect_1 = "08"; NumberMonthFound = false; break;
-                                            case "сентябрь.": lengthOne = cx; SecondDateCorrect_1 = "09"; NumberMonthFound = false; break;
-                                            case "октябрь.": lengthOne = cx; SecondDateCorrect_1 = "10"; NumberMonthFound = false; break;
-                                            case "ноябрь.": lengthOne = cx; SecondDateCorrect_1 = "11"; NumberMonthFound = false; break;
-                                            case "декабрь.": lengthOne = cx; SecondDateCorrect_1 = "12"; NumberMonthFound = false; break;
+                                            case "январь.": monthDotIndex = cx; month = "01"; NumberMonthFound = false; break;
+                                            case "февраль.": monthDotIndex = cx; month = "02"; NumberMonthFound = false; break;
+                                            case "март.": monthDotIndex = cx; month = "03"; NumberMonthFound = false; break;
+                                            case "апрель.": monthDotIndex = cx; month = "04"; NumberMonthFound = false; break;
+                                            case "май.": monthDotIndex = cx; month = "05"; NumberMonthFound = false; break;
+                                            case "июнь.": monthDotIndex = cx; month = "06"; NumberMonthFound = false; break;
+                                            case "июль.": monthDotIndex = cx; month = "07"; NumberMonthFound = false; break;
+                                            case "август.": monthDotIndex = cx; month = "08"; NumberMonthFound = false; break;
+                                            case "сентябрь.": monthDotIndex = cx; month = "09"; NumberMonthFound = false; break;
+                                            case "октябрь.": monthDotIndex = cx; month = "10"; NumberMonthFound = false; break;
+                                            case "ноябрь.": monthDotIndex = cx; month = "11"; NumberMonthFound = false; break;
+                                            case "декабрь.": monthDotIndex = cx; month = "12"; NumberMonthFound = false; break;
                                             default: break;
                                         }
                                     }
@@ -101,18 +101,18 @@ namespace TV_Program
                             // A line becomes a date line only when both a day and a month were
                             // found. The year comes from the system clock; December read in January
                             // belongs to the year before, January read in December to the next.
-                            if (date != "" && SecondDateCorrect_1 != "")
+                            if (date != "" && month != "")
                             {
                                 int year = System.DateTime.Now.Year;
-                                if (SecondDateCorrect_1 == "12" && System.DateTime.Now.Month == 1) year--;
-                                if (SecondDateCorrect_1 == "01" && System.DateTime.Now.Month == 12) year++;
+                                if (month == "12" && System.DateTime.Now.Month == 1) year--;
+                                if (month == "01" && System.DateTime.Now.Month == 12) year++;
                                 if (!STYLE_CK)
                                 {
                                     STYLE_CK = true;
                                     System.Windows.Forms.DialogResult otvet = System.Windows.Forms.DialogResult.Cancel;
                                     try
                                     {
-                                        otvet = System.Windows.Forms.MessageBox.Show("Пример из файла:\n\nДата:  " + date + "." + SecondDateCorrect_1 + "." + year.ToString() + "\nКанал:  " + strNow.Remove(0, lengthOne+1) + "\n\nЕсли информация распознана верно нажмите OK.\nВ противном случае выберите другой стиль файла.", "Проверка на совместимость", System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button1);
+                                        otvet = System.Windows.Forms.MessageBox.Show("Пример из файла:\n\nДата:  " + date + "." + month + "." + year.ToString() + "\nКанал:  " + strNow.Remove(0, monthDotIndex+1) + "\n\nЕсли информация распознана верно нажмите OK.\nВ противном случае выберите другой стиль файла.", "Проверка на совместимость", System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button1);
                                     }
                                     catch
                                     {
@@ -126,8 +126,8 @@ namespace TV_Program
                                 }
                                 // Keeps the text after the month dot and its following character
                                 // as the channel, placed after the rebuilt "dd.mm.yyyy".
-                                strNow = strNow.Remove(0, lengthOne + 1);
-                                strNow = date + "." + SecondDateCorrect_1 + "." + year.ToString() + strNow;
+                                strNow = strNow.Remove(0, monthDotIndex + 1);
+                                strNow = date + "." + month + "." + year.ToString() + strNow;
                                
                             }
                         }
@@ -163,11 +163,11 @@ namespace TV_Program
                             // header is not changed when the time crosses midnight.
                             XTime = XTime.AddHours(-1);
                             strNow = strNow.Remove(0, 5);
-                            string strTemp1 = System.Convert.ToString(XTime.Hour);
-                            string strTemp2 = System.Convert.ToString(XTime.Minute);
-                            if (strTemp1.Length == 1) strTemp1 = "0" + strTemp1;
-                            if (strTemp2.Length == 1) strTemp2 = "0" + strTemp2;
-                            strNow = strTemp1 + ":" + strTemp2 + strNow;
+                            string hour = System.Convert.ToString(XTime.Hour);
+                            string minute = System.Convert.ToString(XTime.Minute);
+                            if (hour.Length == 1) hour = "0" + hour;
+                            if (minute.Length == 1) minute = "0" + minute;
+                            strNow = hour + ":" + minute + strNow;
                             OldFile[i] = strNow;
                         }
                 }
@@ -231,9 +231,9 @@ namespace TV_Program
                 }
                 // The working file is deleted whether or not the week file was new.
                 System.IO.File.Delete(System.Windows.Forms.Application.StartupPath + @"\DataBase\" + "inter-tv.txt");
-                strNew = System.IO.File.ReadAllText(OffUp.PATH_FILE);
-                if (strNew != "") System.IO.File.WriteAllText(OffUp.PATH_FILE, strNew + "\r\n" + weekNEW);
-                else System.IO.File.WriteAllText(OffUp.PATH_FILE, strNew + weekNEW);
+                dataList = System.IO.File.ReadAllText(OffUp.PATH_FILE);
+                if (dataList != "") System.IO.File.WriteAllText(OffUp.PATH_FILE, dataList + "\r\n" + weekNEW);
+                else System.IO.File.WriteAllText(OffUp.PATH_FILE, dataList + weekNEW);
                 OffUp.radioButton2.Text = "TeleGuide.info    (100%)";
                 OffUp.progressBar1.Value = 100;
             }
@@ -245,7 +245,7 @@ namespace TV_Program
             }
             OffUp.button2.Text = "-= ГОТОВО =-";
             OffUp.button1.Visible = false;
-            OffUp.button2.Left = System.Convert.ToInt32(OffUp.Width / 2 - OffUp.button2.Width / 2);
+            OffUp.button2.Left = OffUp.Width / 2 - OffUp.button2.Width / 2;
             OffUp.state = true;
             OffUp.button2.Enabled = true;
             OffUp.Сортировка_списка_обновления();

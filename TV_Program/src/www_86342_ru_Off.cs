@@ -20,7 +20,7 @@ namespace TV_Program
         /// </summary>
         void Обработка_файла()
         {
-            string strNew;
+            string dataList;
             string strNow;
             string weekNEW = "";
             bool STYLE_CK = false;
@@ -38,18 +38,18 @@ namespace TV_Program
                         // A date line starts "dd.mm.yyyy", so positions 2 and 5 hold dots.
                         if (strNow[2] == '.' && strNow[5] == '.')//Если дата
                         {
-                            int lengthOne = 0;
-                            int startOne = 0;
+                            int bracketLength = 0;
+                            int bracketStart = 0;
                             // Finds the first bracketed part, such as the weekday, so it can be
-                            // cut out. If there is no ')', lengthOne stays 0 and the Remove calls
+                            // cut out. If there is no ')', bracketLength stays 0 and the Remove calls
                             // below use meaningless offsets.
                             for (int cx = 0; cx < strNow.Length; cx++)
                             {
-                                if (strNow[cx] == '(') startOne = cx;
+                                if (strNow[cx] == '(') bracketStart = cx;
                                 if (strNow[cx] == ')')
                                 {
-                                    lengthOne = cx + 1;
-                                    lengthOne -= startOne;
+                                    bracketLength = cx + 1;
+                                    bracketLength -= bracketStart;
                                     break;
                                 }
                             }
@@ -66,7 +66,7 @@ namespace TV_Program
                                     // between position 12 and the ')'. If the offsets fall outside
                                     // the line, the exception is caught, and otvet stays Cancel,
                                     // which aborts the import.
-                                    otvet = System.Windows.Forms.MessageBox.Show("Пример из файла:\n\nДата:  " + OldFile[i].Remove(10) + "\nДень недели:  " + OldFile[i].Remove(lengthOne + startOne - 1).Remove(0, 12) + "\nКанал:  " + OldFile[i].Remove(0, startOne + lengthOne + 1) + "\n\nЕсли информация распознана верно нажмите OK.\nВ противном случае выберите другой стиль файла.", "Проверка на совместимость", System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button1);
+                                    otvet = System.Windows.Forms.MessageBox.Show("Пример из файла:\n\nДата:  " + OldFile[i].Remove(10) + "\nДень недели:  " + OldFile[i].Remove(bracketLength + bracketStart - 1).Remove(0, 12) + "\nКанал:  " + OldFile[i].Remove(0, bracketStart + bracketLength + 1) + "\n\nЕсли информация распознана верно нажмите OK.\nВ противном случае выберите другой стиль файла.", "Проверка на совместимость", System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button1);
                                 }
                                 catch
                                 {
@@ -80,7 +80,7 @@ namespace TV_Program
                             }
                             // Removes the bracketed part plus the one character after it, so a
                             // date line ends up as the date followed by the channel.
-                            strNow = strNow.Remove(startOne, lengthOne + 1);
+                            strNow = strNow.Remove(bracketStart, bracketLength + 1);
                         }
                     }
                     OldFile[i] = strNow;
@@ -105,11 +105,11 @@ namespace TV_Program
                             // Replaces the first five characters ("hh:mm") with the shifted time,
                             // zero-padded to two digits each. For example, 9 and 5 become "09:05".
                             strNow = strNow.Remove(0, 5);
-                            string strTemp1 = System.Convert.ToString(XTime.Hour);
-                            string strTemp2 = System.Convert.ToString(XTime.Minute);
-                            if (strTemp1.Length == 1) strTemp1 = "0" + strTemp1;
-                            if (strTemp2.Length == 1) strTemp2 = "0" + strTemp2;
-                            strNow = strTemp1 + ":" + strTemp2 + strNow;
+                            string hour = System.Convert.ToString(XTime.Hour);
+                            string minute = System.Convert.ToString(XTime.Minute);
+                            if (hour.Length == 1) hour = "0" + hour;
+                            if (minute.Length == 1) minute = "0" + minute;
+                            strNow = hour + ":" + minute + strNow;
                             OldFile[i] = strNow;
                         }
                 }
@@ -183,15 +183,15 @@ namespace TV_Program
                 // Records the imported week name in OffUp.PATH_FILE, one name per line. A
                 // separator is added only when the file already has content, so an empty list gets
                 // no leading blank line.
-                strNew = System.IO.File.ReadAllText(OffUp.PATH_FILE);
-                if (strNew != "") System.IO.File.WriteAllText(OffUp.PATH_FILE, strNew + "\r\n" + weekNEW);
-                else System.IO.File.WriteAllText(OffUp.PATH_FILE, strNew + weekNEW);
+                dataList = System.IO.File.ReadAllText(OffUp.PATH_FILE);
+                if (dataList != "") System.IO.File.WriteAllText(OffUp.PATH_FILE, dataList + "\r\n" + weekNEW);
+                else System.IO.File.WriteAllText(OffUp.PATH_FILE, dataList + weekNEW);
                 OffUp.radioButton3.Text = "www.86342.ru   (100%)";
                 OffUp.progressBar1.Value = 100;
             }
             OffUp.button2.Text = "-= ГОТОВО =-";
             OffUp.button1.Visible = false;
-            OffUp.button2.Left = System.Convert.ToInt32(OffUp.Width / 2 - OffUp.button2.Width / 2);
+            OffUp.button2.Left = OffUp.Width / 2 - OffUp.button2.Width / 2;
             OffUp.state = true;
             OffUp.button2.Enabled = true;
             OffUp.Сортировка_списка_обновления();

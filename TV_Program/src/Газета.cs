@@ -50,36 +50,35 @@ namespace TV_Program
 //-----------------------------------------------------------------------------------
 
 
-            string новый_канал = "";
+            string день = "";
             // If several buttons are checked the last one wins; the text after its first character
             // is the day part of the date key.
-            if (f1.toolStripButton1.Checked == true) новый_канал = f1.toolStripButton1.Text.Remove(0, 1);
-            if (f1.toolStripButton2.Checked == true) новый_канал = f1.toolStripButton2.Text.Remove(0, 1);
-            if (f1.toolStripButton3.Checked == true) новый_канал = f1.toolStripButton3.Text.Remove(0, 1);
-            if (f1.toolStripButton4.Checked == true) новый_канал = f1.toolStripButton4.Text.Remove(0, 1);
-            if (f1.toolStripButton5.Checked == true) новый_канал = f1.toolStripButton5.Text.Remove(0, 1);
-            if (f1.toolStripButton6.Checked == true) новый_канал = f1.toolStripButton6.Text.Remove(0, 1);
-            if (f1.toolStripButton7.Checked == true) новый_канал = f1.toolStripButton7.Text.Remove(0, 1);
+            if (f1.toolStripButton1.Checked == true) день = f1.toolStripButton1.Text.Remove(0, 1);
+            if (f1.toolStripButton2.Checked == true) день = f1.toolStripButton2.Text.Remove(0, 1);
+            if (f1.toolStripButton3.Checked == true) день = f1.toolStripButton3.Text.Remove(0, 1);
+            if (f1.toolStripButton4.Checked == true) день = f1.toolStripButton4.Text.Remove(0, 1);
+            if (f1.toolStripButton5.Checked == true) день = f1.toolStripButton5.Text.Remove(0, 1);
+            if (f1.toolStripButton6.Checked == true) день = f1.toolStripButton6.Text.Remove(0, 1);
+            if (f1.toolStripButton7.Checked == true) день = f1.toolStripButton7.Text.Remove(0, 1);
 
-            string s1 = новый_канал + ".";
+            string ключ_даты = день + ".";
 
             // Characters 19 to 22 of the combo text, when it holds a whole week name, become the
             // rest of the date key.
             if (f1.toolStripComboBox1.Text.Length > 22)
             {
-                s1 += f1.toolStripComboBox1.Text[19];
-                s1 += f1.toolStripComboBox1.Text[20];
-                s1 += f1.toolStripComboBox1.Text[21];
-                s1 += f1.toolStripComboBox1.Text[22];
+                ключ_даты += f1.toolStripComboBox1.Text[19];
+                ключ_даты += f1.toolStripComboBox1.Text[20];
+                ключ_даты += f1.toolStripComboBox1.Text[21];
+                ключ_даты += f1.toolStripComboBox1.Text[22];
             }
-            ns1.Дата = s1;
+            ns1.Дата = ключ_даты;
 
             // The date key is stored on the newspaper even when nothing is read for this channel.
-            if (новый_канал == "" || f1.toolStripComboBox1.Text == "" || f1.treeView1.Nodes.Count == 0) return;
+            if (день == "" || f1.toolStripComboBox1.Text == "" || f1.treeView1.Nodes.Count == 0) return;
             string str;
             bool D = false;
             ushort K = 0;
-            string[] MassiveProgramm = new string[200];
 
             if (!File.Exists(Application.StartupPath + "\\DataBase\\" + f1.toolStripComboBox1.Text + ".txt")) return;
             StreamReader sr = new StreamReader(Application.StartupPath + "\\DataBase\\" + f1.toolStripComboBox1.Text + ".txt", System.Text.Encoding.Default);
@@ -96,7 +95,7 @@ namespace TV_Program
                 // 11 and the first 10 characters are the date.
                 if (str.Length > 5) if (str[2] == '.' && str[5] == '.') Текущий_канал = str.Remove(0, 11);
                 if (Текущий_канал.ToLower() == Канал.ToLower())
-                    if (s1 == str.Remove(10, str.Length - 10)) D = true;
+                    if (ключ_даты == str.Remove(10, str.Length - 10)) D = true;
                 if (D && str == "")
                     K++;
                 if (str != "" && str.Length > 2)

@@ -80,7 +80,7 @@ namespace TV_Program
         public string Переименовать_канал(string Текущий, string Будущий)
         {
             string str;
-            string str1 = "";
+            string Исходное_имя = "";
             int K = 0;
             byte k = 0;
             string[][] s = new string[2][];
@@ -119,7 +119,7 @@ namespace TV_Program
                 if (s[0][i].ToLower() == Текущий.ToLower() || s[1][i] != null && s[1][i].ToLower() == Текущий.ToLower())
                 {
                     if (Будущий == "")
-                        str1 = s[0][i];
+                        Исходное_имя = s[0][i];
 
                     s[1][i] = Будущий;
                     no_named_in_list = false;
@@ -142,7 +142,7 @@ namespace TV_Program
             sw.Close();
 
 
-            return str1;
+            return Исходное_имя;
         }
         /// <summary>
         /// Returns the logo number from Channel List.txt for a channel matched by its original
@@ -150,17 +150,17 @@ namespace TV_Program
         /// </summary>
         public int Канал__номер_изображения(String Канал)
         {
-            string Текущий;
+            string Строка_списка;
 
             StreamReader sr = new StreamReader(Application.StartupPath + "\\DataBase\\Channel List.txt", System.Text.Encoding.Default);
 
-            while ((Текущий = sr.ReadLine()) != null)
+            while ((Строка_списка = sr.ReadLine()) != null)
             {
-                if (Текущий != "")
-                    if (Текущий.Remove(0, 9).ToLower() == Найти_соответствие(Канал,false).ToLower())
+                if (Строка_списка != "")
+                    if (Строка_списка.Remove(0, 9).ToLower() == Найти_соответствие(Канал,false).ToLower())
                     {
                         sr.Close();
-                        return Convert.ToInt32(Текущий.Remove(0, 1).Remove(4, Текущий.Remove(0, 1).Length - 4));
+                        return Convert.ToInt32(Строка_списка.Remove(0, 1).Remove(4, Строка_списка.Remove(0, 1).Length - 4));
                     }
             }
             sr.Close();

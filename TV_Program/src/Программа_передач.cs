@@ -29,7 +29,7 @@ namespace TV_Program
             Переименование_каналов ПереименованиеКаналов = new Переименование_каналов();
             Канал = ПереименованиеКаналов.Найти_соответствие(Канал,false);
 //---------------------------------------------------------------------------------------
-            int Канбрдкаст = form1.ЧасовойПояс_Канал(Канал);
+            int Пояс_канала = form1.ЧасовойПояс_Канал(Канал);
 
             Options o;o = new Options();
 //-------------------------------------------Настройки-------------------------------
@@ -43,18 +43,18 @@ namespace TV_Program
             form1.Текущее_событие[0, 0] = "";
             form1.Текущее_событие[1, 0] = "";
 
-            string новый_канал = "";
-            if (form1.toolStripButton1.Checked == true) новый_канал = form1.toolStripButton1.Text.Remove(0, 1);
-            if (form1.toolStripButton2.Checked == true) новый_канал = form1.toolStripButton2.Text.Remove(0, 1);
-            if (form1.toolStripButton3.Checked == true) новый_канал = form1.toolStripButton3.Text.Remove(0, 1);
-            if (form1.toolStripButton4.Checked == true) новый_канал = form1.toolStripButton4.Text.Remove(0, 1);
-            if (form1.toolStripButton5.Checked == true) новый_канал = form1.toolStripButton5.Text.Remove(0, 1);
-            if (form1.toolStripButton6.Checked == true) новый_канал = form1.toolStripButton6.Text.Remove(0, 1);
-            if (form1.toolStripButton7.Checked == true) новый_канал = form1.toolStripButton7.Text.Remove(0, 1);
+            string день = "";
+            if (form1.toolStripButton1.Checked == true) день = form1.toolStripButton1.Text.Remove(0, 1);
+            if (form1.toolStripButton2.Checked == true) день = form1.toolStripButton2.Text.Remove(0, 1);
+            if (form1.toolStripButton3.Checked == true) день = form1.toolStripButton3.Text.Remove(0, 1);
+            if (form1.toolStripButton4.Checked == true) день = form1.toolStripButton4.Text.Remove(0, 1);
+            if (form1.toolStripButton5.Checked == true) день = form1.toolStripButton5.Text.Remove(0, 1);
+            if (form1.toolStripButton6.Checked == true) день = form1.toolStripButton6.Text.Remove(0, 1);
+            if (form1.toolStripButton7.Checked == true) день = form1.toolStripButton7.Text.Remove(0, 1);
 
-            if (новый_канал == "") return;
+            if (день == "") return;
 
-            string s1 = новый_канал + ".";
+            string s1 = день + ".";
 
             // Days 25 to 31 take the date part from characters 6 to 9 of the combo text instead of
             // 19 to 22, as the selected range label can span two months. A text shorter than a
@@ -62,30 +62,20 @@ namespace TV_Program
             if (form1.toolStripComboBox1.Text.Length > 22)
                 if (Convert.ToInt32(s1.Remove(2)) == 25 || Convert.ToInt32(s1.Remove(2)) == 26 || Convert.ToInt32(s1.Remove(2)) == 27 || Convert.ToInt32(s1.Remove(2)) == 28 || Convert.ToInt32(s1.Remove(2)) == 29 || Convert.ToInt32(s1.Remove(2)) == 30 || Convert.ToInt32(s1.Remove(2)) == 31)
                 {
-                    string s6 = form1.toolStripComboBox1.Text[6].ToString();
-                    string s7 = form1.toolStripComboBox1.Text[7].ToString();
-                    string s8 = form1.toolStripComboBox1.Text[8].ToString();
-                    string s9 = form1.toolStripComboBox1.Text[9].ToString();
-
-                    s1 += s6;
-                    s1 += s7;
-                    s1 += s8;
-                    s1 += s9;
+                    s1 += form1.toolStripComboBox1.Text[6];
+                    s1 += form1.toolStripComboBox1.Text[7];
+                    s1 += form1.toolStripComboBox1.Text[8];
+                    s1 += form1.toolStripComboBox1.Text[9];
                 }
                 else
                 {
-                    string s19 = form1.toolStripComboBox1.Text[19].ToString();
-                    string s20 = form1.toolStripComboBox1.Text[20].ToString();
-                    string s21 = form1.toolStripComboBox1.Text[21].ToString();
-                    string s22 = form1.toolStripComboBox1.Text[22].ToString();
-
-                    s1 += s19;
-                    s1 += s20;
-                    s1 += s21;
-                    s1 += s22;
+                    s1 += form1.toolStripComboBox1.Text[19];
+                    s1 += form1.toolStripComboBox1.Text[20];
+                    s1 += form1.toolStripComboBox1.Text[21];
+                    s1 += form1.toolStripComboBox1.Text[22];
                 }
 
-            if (новый_канал == "" || form1.toolStripComboBox1.Text == "" || form1.treeView1.Nodes.Count == 0)
+            if (день == "" || form1.toolStripComboBox1.Text == "" || form1.treeView1.Nodes.Count == 0)
             {
             }
             else
@@ -120,7 +110,7 @@ namespace TV_Program
                             {
                                 string s = str.Remove(5, str.Length - 5);
                                 DateTime dt = new DateTime(2010, 1, 1, Convert.ToInt16(s.Remove(2, s.Length - 2)), Convert.ToInt16(s.Remove(0, 3)), 0);
-                                dt = dt.AddHours(o.Часовой_пояс - 13 + Канбрдкаст);
+                                dt = dt.AddHours(o.Часовой_пояс - 13 + Пояс_канала);
 
                                 if (dt.Hour < 10) s = "0" + dt.Hour + ":"; else s = dt.Hour + ":";
                                 if (dt.Minute < 10) s += "0" + dt.Minute; else s += dt.Minute;
@@ -140,7 +130,7 @@ namespace TV_Program
                                 DateTime dt = new DateTime(2010, 1, 1, Convert.ToInt16(Время_программы.Remove(5, Время_программы.Length - 5).Remove(2)), Convert.ToInt16(Время_программы.Remove(5, Время_программы.Length - 5).Remove(0, 3)), 0);
                                 // The detail entry's time is shifted as the listed times are, so
                                 // the list row's "HH:mm" finds it.
-                                dt = dt.AddHours(o.Часовой_пояс - 13 + Канбрдкаст);
+                                dt = dt.AddHours(o.Часовой_пояс - 13 + Пояс_канала);
                                 string s;
                                 if (dt.Hour < 10) s = "0" + dt.Hour.ToString() + ":"; else s = dt.Hour.ToString() + ":";
                                 if (dt.Minute < 10) s += "0" + dt.Minute.ToString(); else s += dt.Minute.ToString();

@@ -59,7 +59,7 @@ namespace TV_Program
 
             //----------
             if (Отображать_логотип)
-                Высота_логотипа = Convert.ToInt32(55 * Set.trackBar1.Value / 100);
+                Высота_логотипа = 55 * Set.trackBar1.Value / 100;
             else
             {
                 // Without logos, the header height is the height of the first channel name in the
@@ -237,7 +237,7 @@ namespace TV_Program
 
             // Logo width is scaled from the "default" image's aspect ratio. Integer arithmetic
             // truncates: an 81×55 image with a 27-pixel height gives 81*27/55 = 39.
-            int Выстота = Im.Image("default").Width * Высота_логотипа / Im.Image("default").Height;//Задает пропорциональную ширину для логотипа.
+            int Ширина_логотипа = Im.Image("default").Width * Высота_логотипа / Im.Image("default").Height;//Задает пропорциональную ширину для логотипа.
             
             // k is the index in the flat События array where channel j's events begin;
             // Количество_событий[j] events follow it. Var picks the highlight colour from
@@ -256,13 +256,13 @@ namespace TV_Program
                     int сдвиг_по_горизонтали_картинки = 0;
                     if (Отображать_логотип)//включить функцию.
                     {
-                        int Q = PAPK.Канал__номер_изображения(Каналы[j]);                        
+                        int Номер_логотипа = PAPK.Канал__номер_изображения(Каналы[j]);                        
                         // The source rectangle is always the top-left 81×55 pixels of the logo
-                        // image, scaled into Выстота × Высота_логотипа.
-                        gr.DrawImage(Im.Image(Convert.ToString(Q)), new RectangleF(Left_side, label_rise, Выстота, Высота_логотипа), new RectangleF(0, 0, 81, 55), GraphicsUnit.Pixel);//рисует лого.                        
+                        // image, scaled into Ширина_логотипа × Высота_логотипа.
+                        gr.DrawImage(Im.Image(Convert.ToString(Номер_логотипа)), new RectangleF(Left_side, label_rise, Ширина_логотипа, Высота_логотипа), new RectangleF(0, 0, 81, 55), GraphicsUnit.Pixel);//рисует лого.                        
                         // The channel name starts 5 pixels to the right of the logo and is
                         // narrowed by the same amount.
-                        сдвиг_по_горизонтали_картинки = Выстота + 5;
+                        сдвиг_по_горизонтали_картинки = Ширина_логотипа + 5;
                     }
 
                     StringFormat string_format_for_channel_name = new StringFormat();
@@ -343,7 +343,7 @@ namespace TV_Program
             int label_rise = Верхнее_смещение_для_даты;//Как далеко сверху находится название канала
             Left_side = 10;
             int collumn_rise = 20;//Расст между текстами по вертикали в колонке.
-            int Выстота = Im.Image("default").Width * Высота_логотипа / Im.Image("default").Height;//Задает пропорциональную ширину для логотипа.
+            int Ширина_логотипа = Im.Image("default").Width * Высота_логотипа / Im.Image("default").Height;//Задает пропорциональную ширину для логотипа.
             int k = 0; int Var = 0;
             for (int j = 0; j < Каналы_count; j++)//Цикл для отображения подряд нескольких каналов.
             {
@@ -421,7 +421,7 @@ namespace TV_Program
             int label_rise = Верхнее_смещение_для_даты;//Как далеко сверху находится название канала
             Left_side = 10;
             int collumn_rise = 20;//Расст между текстами по вертикали в колонке.
-            int Выстота = Im.Image("default").Width * Высота_логотипа / Im.Image("default").Height;//Задает пропорциональную ширину для логотипа.
+            int Ширина_логотипа = Im.Image("default").Width * Высота_логотипа / Im.Image("default").Height;//Задает пропорциональную ширину для логотипа.
             int k = 0; int Var = 0;
             for (int j = 0; j < Каналы_count; j++)//Цикл для отображения подряд нескольких каналов.
             {
@@ -495,7 +495,7 @@ namespace TV_Program
             int label_rise = Верхнее_смещение_для_даты;//Как далеко сверху находится название канала
             Left_side = 10;
             int collumn_rise = 20;//Расст между текстами по вертикали в колонке.
-            int Выстота = Im.Image("default").Width * Высота_логотипа / Im.Image("default").Height;//Задает пропорциональную ширину для логотипа.
+            int Ширина_логотипа = Im.Image("default").Width * Высота_логотипа / Im.Image("default").Height;//Задает пропорциональную ширину для логотипа.
             int k = 0; int Var = 0;
 
             // Each column gets a white framed panel, drawn before the content so the text lies on
@@ -519,13 +519,13 @@ namespace TV_Program
                     }
 
                     
-                    int Q = PAPK.Канал__номер_изображения(Каналы[j]);
+                    int Номер_логотипа = PAPK.Канал__номер_изображения(Каналы[j]);
 
                     // The logo is centred in the column with integer halves. The frame around it
                     // extends 3 pixels beyond the logo on every side.
-                    gr.DrawRectangle(new Pen(new SolidBrush(Color.Black), 1), new Rectangle(Left_side + (Convert.ToInt32(ColumnWidth / 2 - Выстота / 2) - 3), label_rise - 3, Выстота + 6, Высота_логотипа + 6));
+                    gr.DrawRectangle(new Pen(new SolidBrush(Color.Black), 1), new Rectangle(Left_side + (ColumnWidth / 2 - Ширина_логотипа / 2 - 3), label_rise - 3, Ширина_логотипа + 6, Высота_логотипа + 6));
                     // In this layout the logo is always drawn, regardless of the logo checkbox.
-                    gr.DrawImage(Im.Image(Convert.ToString(Q)), new RectangleF(Left_side + Convert.ToInt32(ColumnWidth / 2 - Выстота / 2), label_rise, Выстота, Высота_логотипа), new RectangleF(0, 0, 81, 55), GraphicsUnit.Pixel);//рисует лого.                                            
+                    gr.DrawImage(Im.Image(Convert.ToString(Номер_логотипа)), new RectangleF(Left_side + (ColumnWidth / 2 - Ширина_логотипа / 2), label_rise, Ширина_логотипа, Высота_логотипа), new RectangleF(0, 0, 81, 55), GraphicsUnit.Pixel);//рисует лого.                                            
                     label_rise += Высота_логотипа + 3;
 
                     StringFormat string_format_for_channel_name = new StringFormat();
@@ -598,7 +598,7 @@ namespace TV_Program
             Left_side = 10;
             int collumn_rise = 20;//Расст между текстами по вертикали в колонке.
 
-            int Выстота = Im.Image("default").Width * Высота_логотипа / Im.Image("default").Height;//Задает пропорциональную ширину для логотипа.
+            int Ширина_логотипа = Im.Image("default").Width * Высота_логотипа / Im.Image("default").Height;//Задает пропорциональную ширину для логотипа.
             int k = 0; int Var = 0;
             for (int j = 0; j < Каналы_count; j++)//Цикл для отображения подряд нескольких каналов.
             {
@@ -613,11 +613,11 @@ namespace TV_Program
                 int сдвиг_по_горизонтали_картинки = 0;
                 if (Отображать_логотип)//включить функцию.
                 {
-                    int Q = PAPK.Канал__номер_изображения(Каналы[j]);
+                    int Номер_логотипа = PAPK.Канал__номер_изображения(Каналы[j]);
                     // The logo sits at the right edge of the column, 3 pixels in. The name stays
                     // left-aligned and is narrowed so it does not run under the logo.
-                    gr.DrawImage(Im.Image(Convert.ToString(Q)), new RectangleF(Left_side + ColumnWidth - Выстота - 3, label_rise, Выстота, Высота_логотипа), new RectangleF(0, 0, 81, 55), GraphicsUnit.Pixel);//рисует лого.                        
-                    сдвиг_по_горизонтали_картинки = Выстота + 5;
+                    gr.DrawImage(Im.Image(Convert.ToString(Номер_логотипа)), new RectangleF(Left_side + ColumnWidth - Ширина_логотипа - 3, label_rise, Ширина_логотипа, Высота_логотипа), new RectangleF(0, 0, 81, 55), GraphicsUnit.Pixel);//рисует лого.                        
+                    сдвиг_по_горизонтали_картинки = Ширина_логотипа + 5;
                 }
 
                 StringFormat string_format_for_channel_name = new StringFormat();
