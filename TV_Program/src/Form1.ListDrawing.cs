@@ -190,15 +190,13 @@ namespace TV_Program
             {
                 if ((myItem[2] != ':') && (myItem[2] != '.'))
                 {
-                    Переименование_каналов ke1 = new Переименование_каналов();
-                    int ite = ke1.Канал__номер_изображения(myItem);
-                    int ah = 0;
-                    ah = 5;
+                    Переименование_каналов переименование_каналов = new Переименование_каналов();
+                    int номер_изображения = переименование_каналов.Канал__номер_изображения(myItem);
                     Preview.Preview u = new Preview.Preview();
                     // The 81×55 source region of the logo is scaled into a 36×25 box at x = 5. The
                     // text starts at +48 so it clears the logo. The 25-pixel row height set in
                     // MeasureItem matches this logo height.
-                    e.Graphics.DrawImage(u.Image(Convert.ToString(ite)), new RectangleF(ah, e.Bounds.Top, 36, 25), new RectangleF(0, 0, 81, 55), GraphicsUnit.Pixel);                    
+                    e.Graphics.DrawImage(u.Image(Convert.ToString(номер_изображения)), new RectangleF(5, e.Bounds.Top, 36, 25), new RectangleF(0, 0, 81, 55), GraphicsUnit.Pixel);                    
                     StringFormat sf = new StringFormat();
                     sf.Alignment = StringAlignment.Near;
                     sf.LineAlignment = StringAlignment.Center;
@@ -214,12 +212,10 @@ namespace TV_Program
                 // requires a length greater than 2.
                 if (myItem != "")
                 {
-                    Переименование_каналов ke1 = new Переименование_каналов();
-                    int ite = ke1.Канал__номер_изображения(myItem);
-                    int ah = 0;
-                    ah = 5;
+                    Переименование_каналов переименование_каналов = new Переименование_каналов();
+                    int номер_изображения = переименование_каналов.Канал__номер_изображения(myItem);
                     Preview.Preview u = new Preview.Preview();
-                    e.Graphics.DrawImage(u.Image(Convert.ToString(ite)), new RectangleF(ah, e.Bounds.Top, 36, 25), new RectangleF(0, 0, 81, 55), GraphicsUnit.Pixel);
+                    e.Graphics.DrawImage(u.Image(Convert.ToString(номер_изображения)), new RectangleF(5, e.Bounds.Top, 36, 25), new RectangleF(0, 0, 81, 55), GraphicsUnit.Pixel);
                     StringFormat sf = new StringFormat();
                     sf.Alignment = StringAlignment.Near;
                     sf.LineAlignment = StringAlignment.Center;

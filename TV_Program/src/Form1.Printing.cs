@@ -52,8 +52,8 @@ namespace TV_Program
 					// This shrinks the last page in proportion to its share of the page width. For
 					// example, with an image 3000 wide, an offset of 2400 and a page width of 850:
 					// 50 * 610 / 850 = 35 in integer arithmetic, so the destination is 575 wide.
-					int num = Convert.ToInt32(50 * (Picture_Print.Width - Mas_Print[Num_Page] + 10) / e.PageSettings.Bounds.Width);
-					e.Graphics.DrawImage(Picture_Print, new Rectangle(0, 0, Picture_Print.Width - Mas_Print[Num_Page] + 10 - num, e.PageSettings.Bounds.Height - 50), new Rectangle(Mas_Print[Num_Page] - 10, 0, Picture_Print.Width - Mas_Print[Num_Page] + 10, e.PageSettings.Bounds.Height), GraphicsUnit.Pixel);
+					int shrink = 50 * (Picture_Print.Width - Mas_Print[Num_Page] + 10) / e.PageSettings.Bounds.Width;
+					e.Graphics.DrawImage(Picture_Print, new Rectangle(0, 0, Picture_Print.Width - Mas_Print[Num_Page] + 10 - shrink, e.PageSettings.Bounds.Height - 50), new Rectangle(Mas_Print[Num_Page] - 10, 0, Picture_Print.Width - Mas_Print[Num_Page] + 10, e.PageSettings.Bounds.Height), GraphicsUnit.Pixel);
 				}
 				catch
 				{
@@ -214,8 +214,7 @@ namespace TV_Program
 			{
 				if (!(text == ""))
 				{
-					string text2 = text.Remove(0, 9);
-					if (text2 == Канал)
+					if (text.Remove(0, 9) == Канал)
 					{
 						streamReader.Close();
 						// This parses the three characters at index 5. For example, "+03" gives 3.
@@ -261,53 +260,43 @@ namespace TV_Program
 							{
 								// The file name is mapped through Найти_соответствие so it matches
 								// the node text shown in the tree.
-								string text2 = переименование_каналов.Найти_соответствие(text.Remove(0, 9), true).ToString();
-								treeView1.SelectedNode = FindNode(text2, treeView1.Nodes, 0, true);
+								treeView1.SelectedNode = FindNode(переименование_каналов.Найти_соответствие(text.Remove(0, 9), true), treeView1.Nodes, 0, true);
 							}
 							if (e.KeyCode == Keys.NumPad1 && text[8] == '1')
 							{
-								string text3 = переименование_каналов.Найти_соответствие(text.Remove(0, 9), true).ToString();
-								treeView1.SelectedNode = FindNode(text3, treeView1.Nodes, 0, true);
+								treeView1.SelectedNode = FindNode(переименование_каналов.Найти_соответствие(text.Remove(0, 9), true), treeView1.Nodes, 0, true);
 							}
 							if (e.KeyCode == Keys.NumPad2 && text[8] == '2')
 							{
-								string text4 = переименование_каналов.Найти_соответствие(text.Remove(0, 9), true).ToString();
-								treeView1.SelectedNode = FindNode(text4, treeView1.Nodes, 0, true);
+								treeView1.SelectedNode = FindNode(переименование_каналов.Найти_соответствие(text.Remove(0, 9), true), treeView1.Nodes, 0, true);
 							}
 							if (e.KeyCode == Keys.NumPad3 && text[8] == '3')
 							{
-								string text5 = переименование_каналов.Найти_соответствие(text.Remove(0, 9), true).ToString();
-								treeView1.SelectedNode = FindNode(text5, treeView1.Nodes, 0, true);
+								treeView1.SelectedNode = FindNode(переименование_каналов.Найти_соответствие(text.Remove(0, 9), true), treeView1.Nodes, 0, true);
 							}
 							if (e.KeyCode == Keys.NumPad4 && text[8] == '4')
 							{
-								string text6 = переименование_каналов.Найти_соответствие(text.Remove(0, 9), true).ToString();
-								treeView1.SelectedNode = FindNode(text6, treeView1.Nodes, 0, true);
+								treeView1.SelectedNode = FindNode(переименование_каналов.Найти_соответствие(text.Remove(0, 9), true), treeView1.Nodes, 0, true);
 							}
 							if (e.KeyCode == Keys.NumPad5 && text[8] == '5')
 							{
-								string text7 = переименование_каналов.Найти_соответствие(text.Remove(0, 9), true).ToString();
-								treeView1.SelectedNode = FindNode(text7, treeView1.Nodes, 0, true);
+								treeView1.SelectedNode = FindNode(переименование_каналов.Найти_соответствие(text.Remove(0, 9), true), treeView1.Nodes, 0, true);
 							}
 							if (e.KeyCode == Keys.NumPad6 && text[8] == '6')
 							{
-								string text8 = переименование_каналов.Найти_соответствие(text.Remove(0, 9), true).ToString();
-								treeView1.SelectedNode = FindNode(text8, treeView1.Nodes, 0, true);
+								treeView1.SelectedNode = FindNode(переименование_каналов.Найти_соответствие(text.Remove(0, 9), true), treeView1.Nodes, 0, true);
 							}
 							if (e.KeyCode == Keys.NumPad7 && text[8] == '7')
 							{
-								string text9 = переименование_каналов.Найти_соответствие(text.Remove(0, 9), true).ToString();
-								treeView1.SelectedNode = FindNode(text9, treeView1.Nodes, 0, true);
+								treeView1.SelectedNode = FindNode(переименование_каналов.Найти_соответствие(text.Remove(0, 9), true), treeView1.Nodes, 0, true);
 							}
 							if (e.KeyCode == Keys.NumPad8 && text[8] == '8')
 							{
-								string text10 = переименование_каналов.Найти_соответствие(text.Remove(0, 9), true).ToString();
-								treeView1.SelectedNode = FindNode(text10, treeView1.Nodes, 0, true);
+								treeView1.SelectedNode = FindNode(переименование_каналов.Найти_соответствие(text.Remove(0, 9), true), treeView1.Nodes, 0, true);
 							}
 							if (e.KeyCode == Keys.NumPad9 && text[8] == '9')
 							{
-								string text11 = переименование_каналов.Найти_соответствие(text.Remove(0, 9), true).ToString();
-								treeView1.SelectedNode = FindNode(text11, treeView1.Nodes, 0, true);
+								treeView1.SelectedNode = FindNode(переименование_каналов.Найти_соответствие(text.Remove(0, 9), true), treeView1.Nodes, 0, true);
 							}
 						}
 					}

@@ -234,8 +234,8 @@ namespace TV_Program
 			}
 
 			// позиционируем прогрес-бар			
-			progressBar1.Left = Convert.ToInt32(Width / 2 - progressBar1.Width / 2);
-			progressBar1.Top = Convert.ToInt32(Height / 2 - progressBar1.Height / 2);
+			progressBar1.Left = Width / 2 - progressBar1.Width / 2;
+			progressBar1.Top = Height / 2 - progressBar1.Height / 2;
 
 			// формируем списки каналов, событий, количества событий для газетного формата
 			Каналы = new string[512];
@@ -263,7 +263,7 @@ namespace TV_Program
 					Каналы[Каналы_count] = f1.treeView1.Nodes[h].Text;
 					Каналы_count++;
 					// Progress is the share of channels added so far, from 1 to 100 percent.
-					progressBar1.Value = (Int16)Convert.ToInt16((h + 1) * 100 / f1.treeView1.Nodes.Count);
+					progressBar1.Value = Convert.ToInt16((h + 1) * 100 / f1.treeView1.Nodes.Count);
 				}
 			}
 			progressBar1.Value = 100;
@@ -327,7 +327,7 @@ namespace TV_Program
 			{
 				// The logo height is a percentage of 55 pixels, the height of the logo source
 				// rectangle; for example, 80 percent gives 44.
-				Высота_логотипа = Convert.ToInt32(55 * options.Процент_высоты_логотипа / 100);					
+				Высота_логотипа = 55 * options.Процент_высоты_логотипа / 100;					
 			}
 			else
 			{
@@ -410,14 +410,14 @@ namespace TV_Program
 			// The width divides the screen working area into Колво_колонок columns, leaving gaps
 			// between them and a margin on each side; for example, 1280 wide with 2 columns, a gap
 			// of 30 and a margin of 10 gives (1280-30-20)/2 = 615.
-			ColumnWidth = Convert.ToInt32((SystemInformation.WorkingArea.Width - (Колво_колонок - 1) * Расст_Между_Колонками - 2 * Left_side) / Колво_колонок);
+			ColumnWidth = (SystemInformation.WorkingArea.Width - (Колво_колонок - 1) * Расст_Между_Колонками - 2 * Left_side) / Колво_колонок;
 
 			if (Print)
 			{
 				// When printing a single channel, one column fills the page width; otherwise the
 				// width is recomputed from the page instead of the screen.
 				if (Только_канал) Колво_колонок = 1;
-				ColumnWidth = Convert.ToInt32((pictureBox1.Width - (Колво_колонок - 1) * Расст_Между_Колонками - 2 * Left_side) / Колво_колонок);
+				ColumnWidth = (pictureBox1.Width - (Колво_колонок - 1) * Расст_Между_Колонками - 2 * Left_side) / Колво_колонок;
 			}
 
 
@@ -1146,13 +1146,13 @@ namespace TV_Program
 		/// <summary>
 		/// Устанавливает изначальную координату на левой стороне страницы рисунка, в случае необходимости перехода печати на следующую страницу
 		/// </summary>
-		private void Учет_страниц(int num)
+		private void Учет_страниц(int левый_край)
 		{
 			Mas_Print_Count++;
 			if (Mas_Print_Count == Колво_колонок)
 			{
 				// Mas_Print has 100 slots, so print layouts are limited to about 100 pages.
-				Mas_Print[Print_Count] = num;
+				Mas_Print[Print_Count] = левый_край;
 				Print_Count++;
 				Mas_Print_Count = 0;
 			}
