@@ -890,10 +890,10 @@ namespace TV_Program
 					int номер_изображения = cn.Канал__номер_изображения(Каналы[l]);
 					// рисуем рамку вокруг TV логотипа
 					gr1.DrawRectangle(new Pen(new SolidBrush(Color.Black)), new Rectangle(Left_side +
-						Convert.ToInt32(ColumnWidth / 2 - ww / 2) - 3, y - 3, ww + 6, Высота_логотипа + 6));
+						ColumnWidth / 2 - ww / 2 - 3, y - 3, ww + 6, Высота_логотипа + 6));
 					// рисуем TV логотип
-					gr1.DrawImage(gm.Image(Convert.ToString(номер_изображения)), new RectangleF(Left_side + Convert.ToInt32(
-						ColumnWidth / 2 - ww / 2), y, ww, Высота_логотипа), new RectangleF(0, 0, 81, 55), GraphicsUnit.Pixel);
+					gr1.DrawImage(gm.Image(Convert.ToString(номер_изображения)), new RectangleF(Left_side +
+						ColumnWidth / 2 - ww / 2, y, ww, Высота_логотипа), new RectangleF(0, 0, 81, 55), GraphicsUnit.Pixel);
 					y += (Высота_логотипа + 3);
 					
 					// рисуем события
