@@ -15,15 +15,15 @@ namespace TV_Program
     private void toolStripComboBox1_SelectedIndexChanged(object sender, EventArgs e)
     {
       var text = toolStripComboBox1.Text;
-      string номерДнява;
+      string цифрыДаты;
       // The date text is read as dd.MM.yyyy: characters 6 to 9 give the year, 3 to 4 the month and
       // 0 to 1 the day. Text shorter than 10 characters throws on indexing.
-      номерДнява = "";номерДнява += text[6];номерДнява += text[7];номерДнява += text[8];номерДнява += text[9];//год
-      var год = Convert.ToInt16(номерДнява);
-      номерДнява = "";номерДнява += text[3];номерДнява += text[4];//месяц
-      var месяц = Convert.ToInt16(номерДнява);
-      номерДнява = "";номерДнява += text[0];номерДнява += text[1];//день
-      var день = Convert.ToInt16(номерДнява);
+      цифрыДаты = "";цифрыДаты += text[6];цифрыДаты += text[7];цифрыДаты += text[8];цифрыДаты += text[9];//год
+      var год = Convert.ToInt16(цифрыДаты);
+      цифрыДаты = "";цифрыДаты += text[3];цифрыДаты += text[4];//месяц
+      var месяц = Convert.ToInt16(цифрыДаты);
+      цифрыДаты = "";цифрыДаты += text[0];цифрыДаты += text[1];//день
+      var день = Convert.ToInt16(цифрыДаты);
       var data = new DateTime(год, месяц, день);
       // The seven day buttons get seven consecutive dates starting at the chosen day. AddDays
       // carries the date across month and year ends.
@@ -251,9 +251,9 @@ namespace TV_Program
         // The label and preview image come from the top-level node at the selected index. Its
         // ImageIndex, as text, is the key passed to Preview.Image.
         label1.Text = treeView1.Nodes[e.Node.TreeView.SelectedNode.Index].Text;
-        int Index = treeView1.Nodes[e.Node.TreeView.SelectedNode.Index].ImageIndex;
+        int imageIndex = treeView1.Nodes[e.Node.TreeView.SelectedNode.Index].ImageIndex;
         var pw = new Preview.Preview();
-        pictureBox1.BackgroundImage = pw.Image(Index.ToString());
+        pictureBox1.BackgroundImage = pw.Image(imageIndex.ToString());
       }
     }
 
@@ -638,8 +638,8 @@ namespace TV_Program
     public void Сортировка_Reminders_List()
     {
       string[] напоминания = new string[1000];
-      string[] каналы = new string[1000];
-      string[] файлы = new string[1000];
+      string[] передачи = new string[1000];
+      string[] комментарии = new string[1000];
       DateTime time, time_2;
       time_2 = new DateTime();
       var index = 0;
@@ -657,9 +657,9 @@ namespace TV_Program
             напоминания[index_2] = s;
           else
           {
-            каналы[index_2] = s;
+            передачи[index_2] = s;
             s = reader.ReadLine();
-            файлы[index_2] = s;
+            комментарии[index_2] = s;
             index_2++;
           }
           index++;
@@ -679,8 +679,8 @@ namespace TV_Program
             Convert.ToInt16(напоминания[j].Remove(0, 6).Remove(4, напоминания[j].Remove(0, 6).Length - 4)),
             Convert.ToInt16(напоминания[j].Remove(0, 3).Remove(2, напоминания[j].Remove(0, 3).Length - 2)),
             Convert.ToInt16(напоминания[j].Remove(2, напоминания[j].Length - 2)),
-            Convert.ToInt16(каналы[j].Remove(2, каналы[j].Length - 2)),
-            Convert.ToInt16(каналы[j].Remove(0, 3).Remove(2, каналы[j].Remove(0, 3).Length - 2)), 0);
+            Convert.ToInt16(передачи[j].Remove(2, передачи[j].Length - 2)),
+            Convert.ToInt16(передачи[j].Remove(0, 3).Remove(2, передачи[j].Remove(0, 3).Length - 2)), 0);
           // Codes 1 to 8 move the moment back by 5, 15, 30 or 60 minutes, or by 6, 12 or 24 hours,
           // or by 7 days. Any other digit leaves it at the broadcast time. For example, a 20:00
           // broadcast with code 3 gives 19:30.
@@ -711,9 +711,9 @@ namespace TV_Program
             напоминания[j + 1].Remove(0, 3).Length - 2)),
             Convert.ToInt16(напоминания[j + 1].Remove(2,
             напоминания[j + 1].Length - 2)),
-            Convert.ToInt16(каналы[j + 1].Remove(2,
-            каналы[j + 1].Length - 2)), Convert.ToInt16(каналы[j + 1].Remove(0, 3).Remove(2,
-            каналы[j + 1].Remove(0, 3).Length - 2)), 0);
+            Convert.ToInt16(передачи[j + 1].Remove(2,
+            передачи[j + 1].Length - 2)), Convert.ToInt16(передачи[j + 1].Remove(0, 3).Remove(2,
+            передачи[j + 1].Remove(0, 3).Length - 2)), 0);
           switch (Convert.ToInt16(напоминания[j + 1].Remove(0, напоминания[j + 1].Length - 1)))
           {
             case 1:
@@ -763,12 +763,12 @@ namespace TV_Program
             s2 = напоминания[j];
             напоминания[j] = напоминания[j + 1];
             напоминания[j + 1] = s2;
-            s2 = каналы[j];
-            каналы[j] = каналы[j + 1];
-            каналы[j + 1] = s2;
-            s2 = файлы[j];
-            файлы[j] = файлы[j + 1];
-            файлы[j + 1] = s2;
+            s2 = передачи[j];
+            передачи[j] = передачи[j + 1];
+            передачи[j + 1] = s2;
+            s2 = комментарии[j];
+            комментарии[j] = комментарии[j + 1];
+            комментарии[j + 1] = s2;
           }
         }
         index++;
@@ -787,8 +787,8 @@ namespace TV_Program
         for (var i = 0; i < index_2; i++)
         {
           writer.WriteLine(напоминания[i]);
-          writer.WriteLine(каналы[i]);
-          writer.WriteLine(файлы[i]);
+          writer.WriteLine(передачи[i]);
+          writer.WriteLine(комментарии[i]);
         }
         writer.Close();
       }
@@ -797,8 +797,8 @@ namespace TV_Program
     public void Удаление_прошедших_событий()
     {
       string[] напоминания = new string[1000];
-      string[] каналы = new string[1000];
-      string[] файлы = new string[1000];
+      string[] передачи = new string[1000];
+      string[] комментарии = new string[1000];
       DateTime time, time_2;
       time_2 = new DateTime();
       var index = 0;
@@ -812,9 +812,9 @@ namespace TV_Program
             напоминания[index_2] = s;
           else
           {
-            каналы[index_2] = s;
+            передачи[index_2] = s;
             s = reader.ReadLine();
-            файлы[index_2] = s;
+            комментарии[index_2] = s;
             index_2++;
           }
           index++;
@@ -830,8 +830,8 @@ namespace TV_Program
           Convert.ToInt16(напоминания[i].Remove(0, 6).Remove(4, напоминания[i].Remove(0, 6).Length - 4)),
           Convert.ToInt16(напоминания[i].Remove(0, 3).Remove(2, напоминания[i].Remove(0, 3).Length - 2)),
           Convert.ToInt16(напоминания[i].Remove(2, напоминания[i].Length - 2)),
-          Convert.ToInt16(каналы[i].Remove(2, каналы[i].Length - 2)),
-          Convert.ToInt16(каналы[i].Remove(0, 3).Remove(2, каналы[i].Remove(0, 3).Length - 2)), 0);
+          Convert.ToInt16(передачи[i].Remove(2, передачи[i].Length - 2)),
+          Convert.ToInt16(передачи[i].Remove(0, 3).Remove(2, передачи[i].Remove(0, 3).Length - 2)), 0);
         switch (Convert.ToInt16(напоминания[i].Remove(0, напоминания[i].Length - 1)))
         {
           case 1:
@@ -857,8 +857,8 @@ namespace TV_Program
         {
           // Blanked entries mark a removed reminder and are skipped when the file is written back.
           напоминания[i] = "";
-          каналы[i] = "";
-          файлы[i] = "";
+          передачи[i] = "";
+          комментарии[i] = "";
         }
       }
       try
@@ -872,11 +872,11 @@ namespace TV_Program
       {
         for (var i = 0; i < index_2; i++)
         {
-          if ((напоминания[i] != "") && (каналы[i] != ""))
+          if ((напоминания[i] != "") && (передачи[i] != ""))
           {
             writer.WriteLine(напоминания[i]);
-            writer.WriteLine(каналы[i]);
-            writer.WriteLine(файлы[i]);
+            writer.WriteLine(передачи[i]);
+            writer.WriteLine(комментарии[i]);
           }
         }
         writer.Close();
@@ -895,14 +895,14 @@ namespace TV_Program
         // than 9 characters, the buttons show weekday abbreviations instead of dates.
         if (str != "" && str.Length > 9)
         {
-          string номерДнява;
-          номерДнява = "";
-          номерДнява += str[6];номерДнява += str[7];номерДнява += str[8];номерДнява += str[9];//год
-          var год = Convert.ToInt16(номерДнява);
-          номерДнява = ""; номерДнява += str[3]; номерДнява += str[4];//месяц
-          var месяц = Convert.ToInt16(номерДнява);
-          номерДнява = ""; номерДнява += str[0]; номерДнява += str[1];//день
-          var день = Convert.ToInt16(номерДнява);
+          string цифрыДаты;
+          цифрыДаты = "";
+          цифрыДаты += str[6];цифрыДаты += str[7];цифрыДаты += str[8];цифрыДаты += str[9];//год
+          var год = Convert.ToInt16(цифрыДаты);
+          цифрыДаты = ""; цифрыДаты += str[3]; цифрыДаты += str[4];//месяц
+          var месяц = Convert.ToInt16(цифрыДаты);
+          цифрыДаты = ""; цифрыДаты += str[0]; цифрыДаты += str[1];//день
+          var день = Convert.ToInt16(цифрыДаты);
           var data = new DateTime(год, месяц, день);
           toolStripButton11.Text = " " + data.ToString("dd.MM");data = data.AddDays(1);
           toolStripButton12.Text = " " + data.ToString("dd.MM");data = data.AddDays(1);

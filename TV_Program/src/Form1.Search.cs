@@ -55,7 +55,7 @@ namespace TV_Program
                 }
                 else
                 {
-                    string Text = "";
+                    string Channel = "";
 
                     // Walks up at most three rows from the selected one, stopping at index 0. The
                     // last non-empty row read becomes the channel name, with spaces removed if it
@@ -65,16 +65,16 @@ namespace TV_Program
                         if (i < 0) break;
                         // Stops once the previously read row has no ':' at position 2, that is, it
                         // is not a "hh:mm" programme line.
-                        if (Text != null && Text.Length > 2 && Text[2] != ':') break; // то есть, если закончился первый блок программы телеканала, тогда выходим из цикла
-                        Text = listBox1.Items[i].ToString();
-                        if (Text == "") continue;
-                        if (Text[0] == ' ') // если первая буква в строке стоит пробел, то удаляем все пробелы в строке
+                        if (Channel != null && Channel.Length > 2 && Channel[2] != ':') break; // то есть, если закончился первый блок программы телеканала, тогда выходим из цикла
+                        Channel = listBox1.Items[i].ToString();
+                        if (Channel == "") continue;
+                        if (Channel[0] == ' ') // если первая буква в строке стоит пробел, то удаляем все пробелы в строке
                         {
-                            Text = Text.Replace(" ", "");
+                            Channel = Channel.Replace(" ", "");
                         }
                     }
 
-                    Time += Text; // записали название телеканала полностью
+                    Time += Channel; // записали название телеканала полностью
                 }
                 // The space and the week index are appended so that headers with the same day and
                 // time on different weeks stay distinct. The lookup into TVComment below strips
@@ -95,21 +95,21 @@ namespace TV_Program
                 }
 
                 string item; // переменная в которую считываем строку текста из файла
-                bool flag = false;
-                bool flag1 = false;
-                bool flag2 = false;
+                bool isDuplicate = false;
+                bool titleMatched = false;
+                bool headerMatched = false;
                 StreamReader all = new StreamReader(Application.StartupPath + "\\Reminders\\Reminders List.txt", System.Text.Encoding.Default);
                 // A duplicate is an entry whose header line is followed by the same title line:
-                // flag2 holds only for the line right after a matching header.
+                // headerMatched holds only for the line right after a matching header.
                 while ((item = all.ReadLine()) != null)
                 {
-                    if (item == Comment && flag2 == true) flag1 = true; // если сразу после даты/времени совпадает название передачи, то flag1 = true;
-                    flag2 = item == Time; // если совпадает дата/время передачи, то flag2 = true;
-                    if (flag1 == true) { flag = true; break; } // если совпадение и в datе/времени и в названии, то flag = true;
+                    if (item == Comment && headerMatched == true) titleMatched = true; // если сразу после даты/времени совпадает название передачи, то titleMatched = true;
+                    headerMatched = item == Time; // если совпадает дата/время передачи, то headerMatched = true;
+                    if (titleMatched == true) { isDuplicate = true; break; } // если совпадение и в дате/времени и в названии, то isDuplicate = true;
                 }
                 all.Close();
 
-                if (flag == true)
+                if (isDuplicate == true)
                 {
                     contextMenuStrip1.Hide();
                     MessageBox.Show("Данная запись уже была добавлена в список напоминаний", "Напоминание уже существует", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -367,22 +367,22 @@ namespace TV_Program
                 string date1 = comboBox2.Text;
                 if (date1 != "" && date1.Length > 9)
                 {
-                    string VSYAReVA = "";
-                    VSYAReVA += date1[6];
-                    VSYAReVA += date1[7];
-                    VSYAReVA += date1[8];
-                    VSYAReVA += date1[9];
+                    string datePart = "";
+                    datePart += date1[6];
+                    datePart += date1[7];
+                    datePart += date1[8];
+                    datePart += date1[9];
                     // Convert.ToInt16 throws if these positions are not digits, so the week text
                     // must keep exactly this layout.
-                    int year_ = Convert.ToInt16(VSYAReVA);
-                    VSYAReVA = "";
-                    VSYAReVA += date1[3];
-                    VSYAReVA += date1[4];
-                    int month_ = Convert.ToInt16(VSYAReVA);
-                    VSYAReVA = "";
-                    VSYAReVA += date1[0];
-                    VSYAReVA += date1[1];
-                    int day__ = Convert.ToInt16(VSYAReVA);
+                    int year_ = Convert.ToInt16(datePart);
+                    datePart = "";
+                    datePart += date1[3];
+                    datePart += date1[4];
+                    int month_ = Convert.ToInt16(datePart);
+                    datePart = "";
+                    datePart += date1[0];
+                    datePart += date1[1];
+                    int day__ = Convert.ToInt16(datePart);
                     DateTime date = new DateTime(year_, month_, day__);
 
 
@@ -551,9 +551,9 @@ namespace TV_Program
                             flag = false;
 
                             // переводим время телепередачи с учётом часового пояса
-                            string masss = item.Remove(5, item.Length - 5);
+                            string timeText = item.Remove(5, item.Length - 5);
 
-                            time = new DateTime(2010, 1, 1, Convert.ToInt16(masss.Remove(2, masss.Length - 2)), Convert.ToInt16(masss.Remove(0, 3)), 0);
+                            time = new DateTime(2010, 1, 1, Convert.ToInt16(timeText.Remove(2, timeText.Length - 2)), Convert.ToInt16(timeText.Remove(0, 3)), 0);
                             // Shifts the broadcast time by the user's zone setting minus 13, plus
                             // the channel's own shift. For example, a setting of 16 and a channel
                             // shift of 0 move 22:30 by +3 hours to 01:30. The date is fixed, so
@@ -561,12 +561,12 @@ namespace TV_Program
                             // move the item to another day.
                             time = time.AddHours(NewConfig.Часовой_пояс - 13 + ЧасовойПояс_Канал(Replacement.Найти_соответствие(channeltextBackup, false)));
 
-                            if (time.Hour < 10) masss = "0" + time.Hour + ":";
-                            else masss = time.Hour + ":";
-                            if (time.Minute < 10) masss = masss + "0" + time.Minute;
-                            else masss = masss + time.Minute;
+                            if (time.Hour < 10) timeText = "0" + time.Hour + ":";
+                            else timeText = time.Hour + ":";
+                            if (time.Minute < 10) timeText = timeText + "0" + time.Minute;
+                            else timeText = timeText + time.Minute;
 
-                            item = masss + item.Remove(0, 5);
+                            item = timeText + item.Remove(0, 5);
 
                             // здесь производим проверку времени
                             if (maskedTextBox1.Text != "  :" && maskedTextBox2.Text != "  :") // то есть, если пользователь ввел время
@@ -622,7 +622,7 @@ namespace TV_Program
             // A programme text shorter than the query cannot hold it.
             if (Строка.Length < Текст.Length) // если длина строки в которой проверяем меньше длины нашей строки
             {
-                if (Строка.ToString() == Текст.ToString()) return true;
+                if (Строка == Текст) return true;
                 else return false; // если строки вообще не совпадают, то сразу выходим
             }
             else // то есть длина строки больше нашей
@@ -782,11 +782,7 @@ namespace TV_Program
         private Font Параметры_шрифта(int num)
         {
             // Returns the list's own Font object, not a copy, so num has no effect on the result.
-            Font Font_;  // переменная типа "Шрифт" хранит параметры
-
-            Font_ = listBox1.Font; // присваиваем переменной шрифт списка телепередач
-
-            return Font_;
+            return listBox1.Font; // шрифт списка телепередач
         }
     }
 }

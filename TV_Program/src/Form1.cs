@@ -65,8 +65,7 @@ namespace TV_Program
             registryKey.SetValue("Short-TV", Application.StartupPath + "\\Reminders.exe");
             registryKey.Close();
 
-            Программа_передач с = new Программа_передач(this);
-            с.Составить_ImageList1();
+            new Программа_передач(this).Составить_ImageList1();
 
             // Opening the writer in append mode creates an empty reminders list when none exists.
             // The Reminders folder must already exist or this throws.
@@ -100,7 +99,7 @@ namespace TV_Program
                 o.Font_Italic = false;
                 o.Font_Strikeout = false;
                 o.Font_Underline = false;
-                o.Font_Color = Color.Black.Name.ToString();
+                o.Font_Color = Color.Black.Name;
                 o.Font_Name_Event = "Microsoft Sans Serif";
                 o.Font_Size_Event = 9;
                 o.Font_Bold_Event = false;
@@ -109,7 +108,7 @@ namespace TV_Program
                 o.Font_Italic_Event = false;
                 o.Font_Strikeout_Event = false;
                 o.Font_Underline_Event = false;
-                o.Font_Color_Event = Color.Black.Name.ToString();
+                o.Font_Color_Event = Color.Black.Name;
                 o.Отображать_Поиск_по_каналам = false;
                 // Stored as a number; its meaning is set where Часовой_пояс is read.
                 o.Часовой_пояс = 13;
@@ -263,15 +262,15 @@ namespace TV_Program
                 });
             }
 
-            ToolStripMenuItem toolStipMenuItem2 = new ToolStripMenuItem();
-            toolStipMenuItem2.CheckOnClick = true;
-            toolStipMenuItem2.Name = "отклЦвСхемуToolStripMenuItem";
-            toolStipMenuItem2.Size = new Size(152, 22);
-            toolStipMenuItem2.Text = "Выкл.";
-            toolStipMenuItem2.Click += new EventHandler(this.toolStripMenuItem_ColScheme_Click);
+            ToolStripMenuItem toolStripMenuItemOff = new ToolStripMenuItem();
+            toolStripMenuItemOff.CheckOnClick = true;
+            toolStripMenuItemOff.Name = "отклЦвСхемуToolStripMenuItem";
+            toolStripMenuItemOff.Size = new Size(152, 22);
+            toolStripMenuItemOff.Text = "Выкл.";
+            toolStripMenuItemOff.Click += new EventHandler(this.toolStripMenuItem_ColScheme_Click);
             this.цветоваяСхемаToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[]
             {
-                toolStipMenuItem2
+                toolStripMenuItemOff
             });
             // Scheme 0 or a number above the schemes that exist turns the scheme off and checks
             // the "Выкл." item. Scheme n maps to "ColorScheme.n.gif" and "ColorScheme.n_BfS.gif",
@@ -280,7 +279,7 @@ namespace TV_Program
             {
                 BackGround_ = "";
                 Background_for_Search_ = "";
-                toolStipMenuItem2.Checked = true;
+                toolStripMenuItemOff.Checked = true;
             }
             else
             {
@@ -376,8 +375,7 @@ namespace TV_Program
                         toolStripButton6.Image = (Image)fi.Image("СБ_0.gif");
                         toolStripButton7.Image = (Image)fi.Image("ВС_0.gif");
                         DateTime dt = DateTime.Today;
-                        string today1 = dt.DayOfWeek.ToString();
-                        switch (today1)
+                        switch (dt.DayOfWeek.ToString())
                         {
                             case "Sunday":
                                 {
