@@ -254,7 +254,7 @@ namespace TV_Program
                 toolStripMenuItem1.Name = "tSMI_ColScheme" + Convert.ToString(i + 1);
                 toolStripMenuItem1.Size = new Size(152, 22);
                 toolStripMenuItem1.Text = " ";
-                toolStripMenuItem1.BackgroundImage = (Image)fi.Image("ColorScheme." + (i + 1).ToString() + ".gif");
+                toolStripMenuItem1.BackgroundImage = fi.Image("ColorScheme." + (i + 1).ToString() + ".gif");
                 toolStripMenuItem1.Click += new EventHandler(this.toolStripMenuItem_ColScheme_Click);
                 this.цветоваяСхемаToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[]
                 {
@@ -288,31 +288,31 @@ namespace TV_Program
             }
             Смена_цветовой_схемы();
 
-            button1.Image = (Image)fi.Image("Day_0.png");
-            button2.Image = (Image)fi.Image("Presently_0.png");
-            toolStripButton8.Image = (Image)fi.Image("search.png");
-            toolStripButton18.Image = (Image)fi.Image("search_click.png");
-            HINT.BackgroundImage = (Image)fi.Image("Hint.gif");
-            HINT.pictureBox1.BackgroundImage = (Image)fi.Image("Close.gif");
+            button1.Image = fi.Image("Day_0.png");
+            button2.Image = fi.Image("Presently_0.png");
+            toolStripButton8.Image = fi.Image("search.png");
+            toolStripButton18.Image = fi.Image("search_click.png");
+            HINT.BackgroundImage = fi.Image("Hint.gif");
+            HINT.pictureBox1.BackgroundImage = fi.Image("Close.gif");
             // The day buttons start unpressed and are marked only if the current week has a data
             // file.
             toolStripComboBox2.SelectedIndex = 0;
-            toolStripButton1.Image = (Image)fi.Image("ПН_0.gif");
-            toolStripButton2.Image = (Image)fi.Image("ВТ_0.gif");
-            toolStripButton3.Image = (Image)fi.Image("СР_0.gif");
-            toolStripButton4.Image = (Image)fi.Image("ЧТ_0.gif");
-            toolStripButton5.Image = (Image)fi.Image("ПТ_0.gif");
-            toolStripButton6.Image = (Image)fi.Image("СБ_0.gif");
-            toolStripButton7.Image = (Image)fi.Image("ВС_0.gif");
+            toolStripButton1.Image = fi.Image("ПН_0.gif");
+            toolStripButton2.Image = fi.Image("ВТ_0.gif");
+            toolStripButton3.Image = fi.Image("СР_0.gif");
+            toolStripButton4.Image = fi.Image("ЧТ_0.gif");
+            toolStripButton5.Image = fi.Image("ПТ_0.gif");
+            toolStripButton6.Image = fi.Image("СБ_0.gif");
+            toolStripButton7.Image = fi.Image("ВС_0.gif");
             toolStrip1.AutoSize = true;
-            toolStripButton17.BackgroundImage = (Image)fi.Image("Select_search.gif");//Нед
-            toolStripButton16.BackgroundImage = (Image)fi.Image("Select_search.gif");//+
-            toolStripButton15.BackgroundImage = (Image)fi.Image("Deselect_search.gif");//Дн
-            toolStripButton14.BackgroundImage = (Image)fi.Image("Deselect_search.gif");//1
-            toolStripButton13.BackgroundImage = (Image)fi.Image("Deselect_search.gif");//2
-            toolStripButton12.BackgroundImage = (Image)fi.Image("Deselect_search.gif");//3
-            toolStripButton11.BackgroundImage = (Image)fi.Image("Deselect_search.gif");//+3
-            toolStripButton10.BackgroundImage = (Image)fi.Image("Deselect_search.gif");//-
+            toolStripButton17.BackgroundImage = fi.Image("Select_search.gif");//Нед
+            toolStripButton16.BackgroundImage = fi.Image("Select_search.gif");//+
+            toolStripButton15.BackgroundImage = fi.Image("Deselect_search.gif");//Дн
+            toolStripButton14.BackgroundImage = fi.Image("Deselect_search.gif");//1
+            toolStripButton13.BackgroundImage = fi.Image("Deselect_search.gif");//2
+            toolStripButton12.BackgroundImage = fi.Image("Deselect_search.gif");//3
+            toolStripButton11.BackgroundImage = fi.Image("Deselect_search.gif");//+3
+            toolStripButton10.BackgroundImage = fi.Image("Deselect_search.gif");//-
             // Search buttons Нед and + start selected; the rest start unselected, with "-"
             // checked.
             toolStripButton10.Checked = true;//-
@@ -367,61 +367,61 @@ namespace TV_Program
                         toolStripButton5.Checked = false;
                         toolStripButton6.Checked = false;
                         toolStripButton7.Checked = false;
-                        toolStripButton1.Image = (Image)fi.Image("ПН_0.gif");
-                        toolStripButton2.Image = (Image)fi.Image("ВТ_0.gif");
-                        toolStripButton3.Image = (Image)fi.Image("СР_0.gif");
-                        toolStripButton4.Image = (Image)fi.Image("ЧТ_0.gif");
-                        toolStripButton5.Image = (Image)fi.Image("ПТ_0.gif");
-                        toolStripButton6.Image = (Image)fi.Image("СБ_0.gif");
-                        toolStripButton7.Image = (Image)fi.Image("ВС_0.gif");
+                        toolStripButton1.Image = fi.Image("ПН_0.gif");
+                        toolStripButton2.Image = fi.Image("ВТ_0.gif");
+                        toolStripButton3.Image = fi.Image("СР_0.gif");
+                        toolStripButton4.Image = fi.Image("ЧТ_0.gif");
+                        toolStripButton5.Image = fi.Image("ПТ_0.gif");
+                        toolStripButton6.Image = fi.Image("СБ_0.gif");
+                        toolStripButton7.Image = fi.Image("ВС_0.gif");
                         DateTime dt = DateTime.Today;
                         switch (dt.DayOfWeek.ToString())
                         {
                             case "Sunday":
                                 {
-                                    toolStripButton7.Image = (Image)fi.Image("ВС_1.gif");
+                                    toolStripButton7.Image = fi.Image("ВС_1.gif");
                                     toolStripButton7.Checked = true;
                                     break;
                                 }
 
                             case "Monday":
                                 {
-                                    toolStripButton1.Image = (Image)fi.Image("ПН_1.gif");
+                                    toolStripButton1.Image = fi.Image("ПН_1.gif");
                                     toolStripButton1.Checked = true;
                                     break;
                                 }
 
                             case "Tuesday":
                                 {
-                                    toolStripButton2.Image = (Image)fi.Image("ВТ_1.gif");
+                                    toolStripButton2.Image = fi.Image("ВТ_1.gif");
                                     toolStripButton2.Checked = true;
                                     break;
                                 }
 
                             case "Wednesday":
                                 {
-                                    toolStripButton3.Image = (Image)fi.Image("СР_1.gif");
+                                    toolStripButton3.Image = fi.Image("СР_1.gif");
                                     toolStripButton3.Checked = true;
                                     break;
                                 }
 
                             case "Thursday":
                                 {
-                                    toolStripButton4.Image = (Image)fi.Image("ЧТ_1.gif");
+                                    toolStripButton4.Image = fi.Image("ЧТ_1.gif");
                                     toolStripButton4.Checked = true;
                                     break;
                                 }
 
                             case "Friday":
                                 {
-                                    toolStripButton5.Image = (Image)fi.Image("ПТ_1.gif");
+                                    toolStripButton5.Image = fi.Image("ПТ_1.gif");
                                     toolStripButton5.Checked = true;
                                     break;
                                 }
 
                             case "Saturday":
                                 {
-                                    toolStripButton6.Image = (Image)fi.Image("СБ_1.gif");
+                                    toolStripButton6.Image = fi.Image("СБ_1.gif");
                                     toolStripButton6.Checked = true;
                                     break;
                                 }
@@ -514,61 +514,61 @@ namespace TV_Program
                         toolStripButton5.Checked = false;
                         toolStripButton6.Checked = false;
                         toolStripButton7.Checked = false;
-                        toolStripButton1.Image = (Image)fi.Image("ПН_0.gif");
-                        toolStripButton2.Image = (Image)fi.Image("ВТ_0.gif");
-                        toolStripButton3.Image = (Image)fi.Image("СР_0.gif");
-                        toolStripButton4.Image = (Image)fi.Image("ЧТ_0.gif");
-                        toolStripButton5.Image = (Image)fi.Image("ПТ_0.gif");
-                        toolStripButton6.Image = (Image)fi.Image("СБ_0.gif");
-                        toolStripButton7.Image = (Image)fi.Image("ВС_0.gif");
+                        toolStripButton1.Image = fi.Image("ПН_0.gif");
+                        toolStripButton2.Image = fi.Image("ВТ_0.gif");
+                        toolStripButton3.Image = fi.Image("СР_0.gif");
+                        toolStripButton4.Image = fi.Image("ЧТ_0.gif");
+                        toolStripButton5.Image = fi.Image("ПТ_0.gif");
+                        toolStripButton6.Image = fi.Image("СБ_0.gif");
+                        toolStripButton7.Image = fi.Image("ВС_0.gif");
                         DateTime dt = DateTime.Today;
                         switch (dt.DayOfWeek.ToString())
                         {
                             case "Sunday":
                                 {
-                                    toolStripButton7.Image = (Image)fi.Image("ВС_1.gif");
+                                    toolStripButton7.Image = fi.Image("ВС_1.gif");
                                     toolStripButton7.Checked = true;
                                     break;
                                 }
 
                             case "Monday":
                                 {
-                                    toolStripButton1.Image = (Image)fi.Image("ПН_1.gif");
+                                    toolStripButton1.Image = fi.Image("ПН_1.gif");
                                     toolStripButton1.Checked = true;
                                     break;
                                 }
 
                             case "Tuesday":
                                 {
-                                    toolStripButton2.Image = (Image)fi.Image("ВТ_1.gif");
+                                    toolStripButton2.Image = fi.Image("ВТ_1.gif");
                                     toolStripButton2.Checked = true;
                                     break;
                                 }
 
                             case "Wednesday":
                                 {
-                                    toolStripButton3.Image = (Image)fi.Image("СР_1.gif");
+                                    toolStripButton3.Image = fi.Image("СР_1.gif");
                                     toolStripButton3.Checked = true;
                                     break;
                                 }
 
                             case "Thursday":
                                 {
-                                    toolStripButton4.Image = (Image)fi.Image("ЧТ_1.gif");
+                                    toolStripButton4.Image = fi.Image("ЧТ_1.gif");
                                     toolStripButton4.Checked = true;
                                     break;
                                 }
 
                             case "Friday":
                                 {
-                                    toolStripButton5.Image = (Image)fi.Image("ПТ_1.gif");
+                                    toolStripButton5.Image = fi.Image("ПТ_1.gif");
                                     toolStripButton5.Checked = true;
                                     break;
                                 }
 
                             case "Saturday":
                                 {
-                                    toolStripButton6.Image = (Image)fi.Image("СБ_1.gif");
+                                    toolStripButton6.Image = fi.Image("СБ_1.gif");
                                     toolStripButton6.Checked = true;
                                     break;
                                 }
@@ -888,20 +888,20 @@ namespace TV_Program
             toolStripButton6.Checked = false;
             toolStripButton7.Checked = false;
             Form_Image fi = new Form_Image();
-            toolStripButton1.Image = (Image)fi.Image("ПН_0.gif");
-            toolStripButton2.Image = (Image)fi.Image("ВТ_0.gif");
-            toolStripButton3.Image = (Image)fi.Image("СР_0.gif");
-            toolStripButton4.Image = (Image)fi.Image("ЧТ_0.gif");
-            toolStripButton5.Image = (Image)fi.Image("ПТ_0.gif");
-            toolStripButton6.Image = (Image)fi.Image("СБ_0.gif");
-            toolStripButton7.Image = (Image)fi.Image("ВС_0.gif");
-            if (toolStripButton1.Text == e.ClickedItem.Text) toolStripButton1.Image = (Image)fi.Image("ПН_1.gif");
-            if (toolStripButton2.Text == e.ClickedItem.Text) toolStripButton2.Image = (Image)fi.Image("ВТ_1.gif");
-            if (toolStripButton3.Text == e.ClickedItem.Text) toolStripButton3.Image = (Image)fi.Image("СР_1.gif");
-            if (toolStripButton4.Text == e.ClickedItem.Text) toolStripButton4.Image = (Image)fi.Image("ЧТ_1.gif");
-            if (toolStripButton5.Text == e.ClickedItem.Text) toolStripButton5.Image = (Image)fi.Image("ПТ_1.gif");
-            if (toolStripButton6.Text == e.ClickedItem.Text) toolStripButton6.Image = (Image)fi.Image("СБ_1.gif");
-            if (toolStripButton7.Text == e.ClickedItem.Text) toolStripButton7.Image = (Image)fi.Image("ВС_1.gif");
+            toolStripButton1.Image = fi.Image("ПН_0.gif");
+            toolStripButton2.Image = fi.Image("ВТ_0.gif");
+            toolStripButton3.Image = fi.Image("СР_0.gif");
+            toolStripButton4.Image = fi.Image("ЧТ_0.gif");
+            toolStripButton5.Image = fi.Image("ПТ_0.gif");
+            toolStripButton6.Image = fi.Image("СБ_0.gif");
+            toolStripButton7.Image = fi.Image("ВС_0.gif");
+            if (toolStripButton1.Text == e.ClickedItem.Text) toolStripButton1.Image = fi.Image("ПН_1.gif");
+            if (toolStripButton2.Text == e.ClickedItem.Text) toolStripButton2.Image = fi.Image("ВТ_1.gif");
+            if (toolStripButton3.Text == e.ClickedItem.Text) toolStripButton3.Image = fi.Image("СР_1.gif");
+            if (toolStripButton4.Text == e.ClickedItem.Text) toolStripButton4.Image = fi.Image("ЧТ_1.gif");
+            if (toolStripButton5.Text == e.ClickedItem.Text) toolStripButton5.Image = fi.Image("ПТ_1.gif");
+            if (toolStripButton6.Text == e.ClickedItem.Text) toolStripButton6.Image = fi.Image("СБ_1.gif");
+            if (toolStripButton7.Text == e.ClickedItem.Text) toolStripButton7.Image = fi.Image("ВС_1.gif");
         }
     }
 }
