@@ -133,10 +133,10 @@ namespace TV_Program
         millisecond = Convert.ToString(today.Millisecond);
       label3.Text = second + ":" + millisecond;
       // The tick can run several times within second 0. timeProv lets the view refresh only once
-      // per new minute, and not while toolStrip2 is visible.
+      // per new minute, and not while toolStrip2 or the list's menu is visible.
       if (today.Second == 0)
       {
-        if ((timeProv.Hour != today.Hour || timeProv.Minute != today.Minute) && !toolStrip2.Visible)
+        if ((timeProv.Hour != today.Hour || timeProv.Minute != today.Minute) && !toolStrip2.Visible && !contextMenuStrip1.Visible)
           toolStripButton1_Click(sender, e);
         timeProv = DateTime.Now;
       }
